@@ -117,7 +117,7 @@ public class Mainshop {
 			}
 			// -----------------------
 			// ------- Speed -------
-			if(level < 99) {
+			if(level < 100) {
 				Speed = 4;
 				if(level % 50 == 0) {
 					Speed = 5;
