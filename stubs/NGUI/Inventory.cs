@@ -30,7 +30,7 @@ public class InvGameItem
 /// <summary>Every enabled database is in list; FindByID looks through all of them.</summary>
 public class InvDatabase : MonoBehaviour
 {
-	public static readonly List<InvDatabase> list = new List<InvDatabase>();
+	public static List<InvDatabase> list = new List<InvDatabase>();
 	public List<InvBaseItem> items = new List<InvBaseItem>();
 
 	void OnEnable() { list.Add(this); }

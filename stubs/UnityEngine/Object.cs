@@ -86,6 +86,14 @@ namespace UnityEngine
 			return default(T);
 		}
 
+		public T[] GetComponents<T>()
+		{
+			List<T> found = new List<T>();
+			foreach (Component c in components)
+				if (c is T t && !c.destroyed) found.Add(t);
+			return found.ToArray();
+		}
+
 		public T[] GetComponentsInChildren<T>()
 		{
 			List<T> found = new List<T>();

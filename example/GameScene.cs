@@ -1,0 +1,182 @@
+using ScottGarland;
+using UnityEngine;
+
+/// <summary>
+/// Builds the game's scene as the engine would load it: every object with the children, components
+/// and fields its scripts look up, buttons wired to the game's methods, windows closed, prefabs kept
+/// under an inactive holder. The tree is built under an inactive root that is activated at the end.
+/// </summary>
+public static class GameScene
+{
+	public static GameObject Root;
+	public const int Areas = 4, PlotsPerArea = 4;
+
+	static Transform prefabs;
+	static Camera mainCamera, uiCamera;
+	static AudioClip buyClip, notMoneyClip, tapClip, upgradedClip;
+	static AudioClip[] cashClips;
+
+	public static GameObject Build()
+	{
+		Root = new GameObject("Scene");
+		Root.SetActive(false);
+		prefabs = Obj("Prefabs", Root.transform).transform;
+		prefabs.gameObject.SetActive(false);
+		buyClip = new AudioClip("buy", 0.5f);
+		notMoneyClip = new AudioClip("notMoney", 0.5f);
+		tapClip = new AudioClip("tap", 0.3f);
+		upgradedClip = new AudioClip("upgraded", 0.5f);
+		cashClips = new[] { new AudioClip("cash1", 1f), new AudioClip("cash2", 1f) };
+
+		Add<MainGame>(Obj("MainGame", Root.transform));
+		mainCamera = Add<Camera>(Obj("MainCamera", Root.transform, 0, 10, -10));
+		mainCamera.tag = "MainCamera";
+		uiCamera = Add<Camera>(Obj("UICamera", Root.transform));
+		Add<UICamera>(uiCamera.gameObject);
+		Transform world = Obj("World", Root.transform).transform;
+		Transform ui = Obj("UI", Root.transform).transform;
+
+		BuildHud(ui);
+		Add<UnSelectBase>(Obj("Ground", world));
+		Add<CameraScened>(Add<Camera>(Obj("SceneCamera1", world, 0, 30, -30)).gameObject);
+		Add<CameraScened>(Add<Camera>(Obj("SceneCamera2", world, 200, 30, -30)).gameObject);
+		BuildPlots(world, Obj("Plots", ui).transform);
+
+		Root.SetActive(true);
+		Engine.Frame();
+		return Root;
+	}
+
+	// MainUI's labels and icons, and the adviser slots every plot reads.
+	static void BuildHud(Transform ui)
+	{
+		MainUI main = Add<MainUI>(ui.gameObject);
+		main.Monay = Label(ui, "Money");
+		main.MonaySecond = Label(ui, "Income");
+		main.Gem = Label(ui, "Gems");
+		main.GBonus = Obj("Bonus", ui);
+		main.LbnBonus = Label(main.GBonus.transform, "Label");
+		main._Shopcam = Obj("ShopCam", ui);
+		main._ShopIcon = Sprite(main._Shopcam.transform, "ShopIcon", "ShopIcon").gameObject;
+		main._CashIcon = Sprite(main._Shopcam.transform, "CashIcon", "CashIcon").gameObject;
+
+		GameObject advisers = Obj("Advisers", ui);
+		Add<AdviserInsert>(advisers);
+		for (int i = 1; i <= 3; i++)
+		{
+			Sprite(advisers.transform, "Place" + i, "ChoseAdvizer_Back");
+			Add<UIButton>(advisers.transform.Find("Place" + i).gameObject);
+		}
+	}
+
+	static readonly string[] modes = { "Food", "Shop", "Factory", "Bank" };
+	static readonly int[] cycleTimes = { 1, 3, 6, 12 };
+
+	// Sixteen ShopNew plots, four to an area. Each plot's panel follows its building on the ground.
+	static void BuildPlots(Transform world, Transform plots)
+	{
+		GameObject counter = Obj("Counter", prefabs);
+		Add<UILabel>(counter);
+		GameObject[] buildings = new GameObject[6], addOns = new GameObject[6];
+		for (int k = 0; k < 6; k++)
+		{
+			buildings[k] = Obj("Building" + (k + 1), prefabs);
+			Obj("LOC", buildings[k].transform, 0, 3, -4);
+			addOns[k] = Obj("AddOn" + (k + 1), prefabs);
+		}
+		for (int area = 1; area <= Areas; area++)
+		{
+			Transform ground = Obj("Area" + area, world, (area - 1) * 100, 0, 0).transform;
+			for (int slot = 1; slot <= PlotsPerArea; slot++)
+			{
+				int number = (area - 1) * PlotsPerArea + slot;
+				GameObject lot = Obj("Lot" + slot, ground, slot * 20, 0, 0);
+				GameObject coins = Obj("Coins", lot.transform, 0, 2, 0);
+				Add<ParticleSystem>(coins).duration = 0.5f;
+				Add<AudioSource>(coins);
+
+				GameObject plot = Obj("Plot" + number, plots);
+				Add<AudioSource>(plot);
+				GameObject buy = Sprite(plot.transform, "Buy", "BuyButton").gameObject;
+				Sprite(buy.transform, "Type", null);
+				Label(buy.transform, "Label");
+				Add<UIPlaySound>(buy);
+				Transform main = Obj("Main", plot.transform).transform;
+				Obj("Complate", main);
+				Obj("Speed", main).SetActive(false);
+				Sprite(main, "IconBase", null);
+				Sprite(main, "Loader", "Loader");
+				Add<AudioSource>(Obj("UpgradeSound", main)).clip = upgradedClip;
+				Add<Camera>(Obj("Camera", plot.transform)).gameObject.SetActive(false);
+
+				ShopNew shop = Add<ShopNew>(plot);
+				Wire(buy, shop, "buy");
+				shop.camera = uiCamera;
+				shop.CameraMain = mainCamera;
+				shop.GBase = lot;
+				shop.GSprite = coins;
+				shop.GConter = counter;
+				shop.GbaseUpdate = buildings;
+				shop.GAdd_on = addOns;
+				shop.ACBuy = buyClip;
+				shop.ACNotMonay = notMoneyClip;
+				shop.ACTap = tapClip;
+				shop.ACUpgraded = upgradedClip;
+				shop.ACCash = cashClips;
+				shop.place = area;
+				shop.NumberClone = number;
+				shop.Mode = modes[slot - 1];
+				shop.type = modes[slot - 1];
+				shop.time = cycleTimes[slot - 1];
+				shop.Manay = (StartPrice(number) * new BigInteger("1000000000000000")).ToString();
+			}
+		}
+	}
+
+	/// <summary>ShopNew's own start price: 5 * 21^(NumberClone - 1).</summary>
+	public static BigInteger StartPrice(int number)
+	{
+		BigInteger price = 5;
+		for (int i = 1; i < number; i++) price *= 21;
+		return price;
+	}
+
+	// ---- helpers ----
+
+	static GameObject Obj(string name, Transform parent, float x = 0, float y = 0, float z = 0)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent;
+		go.transform.localPosition = new Vector3(x, y, z);
+		return go;
+	}
+
+	static T Add<T>(GameObject go) where T : Component, new() { return go.AddComponent<T>(); }
+
+	static UILabel Label(Transform parent, string name, string text = "")
+	{
+		UILabel label = Add<UILabel>(Obj(name, parent));
+		label.text = text;
+		return label;
+	}
+
+	static UISprite Sprite(Transform parent, string name, string spriteName)
+	{
+		UISprite sprite = Add<UISprite>(Obj(name, parent));
+		sprite.spriteName = spriteName;
+		return sprite;
+	}
+
+	/// <summary>Makes go a button whose click calls method on target with the arguments.</summary>
+	static UIButton Wire(GameObject go, MonoBehaviour target, string method, params object[] args)
+	{
+		UIButton button = go.GetComponent<UIButton>() ?? Add<UIButton>(go);
+		button.onClick.Add(new EventDelegate(target, method, args));
+		return button;
+	}
+
+	static UIButton Button(Transform parent, string name, MonoBehaviour target, string method, params object[] args)
+	{
+		return Wire(Sprite(parent, name, name).gameObject, target, method, args);
+	}
+}
