@@ -37,10 +37,13 @@ public static class GameScene
 		Transform ui = Obj("UI", Root.transform).transform;
 
 		BuildHud(ui);
+		BuildCamera(mainCamera);
 		Add<UnSelectBase>(Obj("Ground", world));
 		Add<CameraScened>(Add<Camera>(Obj("SceneCamera1", world, 0, 30, -30)).gameObject);
 		Add<CameraScened>(Add<Camera>(Obj("SceneCamera2", world, 200, 30, -30)).gameObject);
 		BuildPlots(world, Obj("Plots", ui).transform);
+		BuildSelectPanel(ui);
+		BuildUseGem(ui, BuildPurchase(ui));
 
 		Root.SetActive(true);
 		Engine.Frame();
@@ -67,6 +70,71 @@ public static class GameScene
 			Sprite(advisers.transform, "Place" + i, "ChoseAdvizer_Back");
 			Add<UIButton>(advisers.transform.Find("Place" + i).gameObject);
 		}
+	}
+
+	// MoveCamera's five stops, one over each area and the last beyond area 4.
+	static void BuildCamera(Camera camera)
+	{
+		MoveCamera move = Add<MoveCamera>(camera.gameObject);
+		Transform stops = Obj("CameraStops", Root.transform).transform;
+		move.p1 = Obj("P1", stops, 0, 10, -10).transform;
+		move.p2 = Obj("P2", stops, 100, 10, -10).transform;
+		move.p3 = Obj("P3", stops, 200, 10, -10).transform;
+		move.p4 = Obj("P4", stops, 300, 10, -10).transform;
+		move.pEnd = Obj("PEnd", stops, 400, 10, -10).transform;
+	}
+
+	// The panel of the selected plot: level bar, income bar, upgrade button (click, or hold to
+	// repeat) and the box listing the plot's advisers.
+	static void BuildSelectPanel(Transform ui)
+	{
+		GameObject panel = Obj("SelectBase", ui);
+		SelectBase select = Add<SelectBase>(panel);
+		Label(Add<UISlider>(Obj("LevelBurTop", panel.transform)).transform, "Label");
+		Transform bar = Add<UISlider>(Obj("UPGradeBur", panel.transform)).transform;
+		Label(Obj("LevelBurTop_Exem", bar).transform, "Label");
+		UIButton upgrade = Button(bar, "UpgradeButton", select, "Upgrade");
+		Label(upgrade.transform, "Label");
+		UIButtonMessageExtended hold = Add<UIButtonMessageExtended>(upgrade.gameObject);
+		hold.trigger = UIButtonMessageExtended.Trigger.OnDoubleClick;
+		hold.eventDelegates.Add(new EventDelegate(select, "Upgrade"));
+		Add<AudioSource>(upgrade.gameObject).clip = upgradedClip;
+		Obj("Speed", bar).SetActive(false);
+		Transform box = Sprite(Obj("UIAdviser", bar).transform, "UIBase", "AdviserBox").transform;
+		for (int i = 1; i <= 3; i++) Sprite(box, "Place" + i, "ChoseAdvizer_Back");
+		Label(box, "Label");
+		Button(bar, "AdviserButton", select, "UIAdviserScale");
+		select.ParticleEffect = Obj("ParticleEffect", panel.transform);
+		Add<ParticleSystem>(select.ParticleEffect);
+		select._UPLEG = Obj("UpLeg", prefabs);
+		Label(select._UPLEG.transform, "Label", "LEVEL UP");
+	}
+
+	// The purchase window; its items come with the purchase centre.
+	static purchase BuildPurchase(Transform ui)
+	{
+		GameObject window = Obj("Purchase", ui);
+		window.SetActive(false);
+		purchase shop = Add<purchase>(window);
+		shop.ShopIcon = ui.Find("ShopCam/ShopIcon").gameObject;
+		return shop;
+	}
+
+	// The dialog that offers a gem upgrade when the money for a milestone level is short.
+	static void BuildUseGem(Transform ui, purchase purchaseCenter)
+	{
+		UseGem dialog = Add<UseGem>(Obj("UseGem", ui));
+		dialog.purchaseCenter = purchaseCenter;
+		dialog.ACEnable = buyClip;
+		dialog.ACDisbale = notMoneyClip;
+		dialog.UIUseGem = Obj("Window", dialog.transform);
+		dialog.UIUseGem.SetActive(false);
+		Transform item = Obj("ItemBuy", dialog.UIUseGem.transform).transform;
+		UIButton gem = Button(item, "ButtonGem", dialog, "UsedGem");
+		Label(gem.transform, "Label");
+		Add<UIPlaySound>(gem.gameObject);
+		Label(Obj("PlaceItem", item).transform, "Label");
+		Button(dialog.UIUseGem.transform, "Close", dialog, "Closed");
 	}
 
 	static readonly string[] modes = { "Food", "Shop", "Factory", "Bank" };

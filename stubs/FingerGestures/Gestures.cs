@@ -1,5 +1,5 @@
-// Stand-in for FingerGestures: a tap or swipe is a gesture object sent with SendMessage to the main
-// camera's object and to the object the gesture started on.
+// Stand-in for FingerGestures: a tap or swipe is a gesture object sent with SendMessage to the object
+// the gesture started on, then to the main camera's object.
 using UnityEngine;
 
 public enum GestureRecognitionState { Started, Ended }
@@ -37,8 +37,8 @@ public class FingerGestures
 	static void Send(string message, Gesture gesture)
 	{
 		Camera main = Camera.main;
-		if (main) main.gameObject.SendMessage(message, gesture);
 		if (gesture.StartSelection && (!main || gesture.StartSelection != main.gameObject))
 			gesture.StartSelection.SendMessage(message, gesture);
+		if (main) main.gameObject.SendMessage(message, gesture);
 	}
 }
