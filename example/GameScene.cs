@@ -42,6 +42,7 @@ public static class GameScene
 		Add<CameraScened>(Add<Camera>(Obj("SceneCamera1", world, 0, 30, -30)).gameObject);
 		Add<CameraScened>(Add<Camera>(Obj("SceneCamera2", world, 200, 30, -30)).gameObject);
 		BuildPlots(world, Obj("Plots", ui).transform);
+		BuildShop(world, ui);
 		BuildSelectPanel(ui);
 		BuildUseGem(ui, BuildPurchase(ui));
 
@@ -70,6 +71,65 @@ public static class GameScene
 			Sprite(advisers.transform, "Place" + i, "ChoseAdvizer_Back");
 			Add<UIButton>(advisers.transform.Find("Place" + i).gameObject);
 		}
+	}
+
+	// The game's first plot component, Shop, on a lot of its own in area 1.
+	static void BuildShop(Transform world, Transform ui)
+	{
+		GameObject lot = Obj("ShopLot", world, 10, 0, 30);
+		Add<BoxCollider>(lot);
+		GameObject coins = Obj("Coins", lot.transform, 0, 2, 0);
+		Add<ParticleSystem>(coins).duration = 0.5f;
+		Add<AudioSource>(coins);
+		GameObject plot = Obj("Shop", ui);
+		Add<AudioSource>(plot);
+		GameObject buy = Sprite(plot.transform, "Buy", "BuyButton").gameObject;
+		Sprite(buy.transform, "Type", null);
+		Label(buy.transform, "Label");
+		Add<UIPlaySound>(buy);
+		Transform main = Obj("Main", plot.transform).transform;
+		Obj("Complate", main);
+		Obj("Speed", main).SetActive(false);
+		Sprite(main, "IconBase", null);
+		Sprite(main, "Loader", "Loader");
+		Add<AudioSource>(Obj("UpgradeSound", main)).clip = upgradedClip;
+		Transform info = Obj("UIBase", main).transform;
+		Add<UISlider>(Obj("ProgressBar", info));
+		Add<UISlider>(Obj("ProgressBarLevel", info));
+		Transform box = Sprite(Obj("UIAdviser", info).transform, "UIBase", "AdviserBox").transform;
+		for (int i = 1; i <= 3; i++) Sprite(box, "Place" + i, "BackLoader");
+		Label(box, "Label");
+
+		Shop shop = Add<Shop>(plot);
+		Wire(buy, shop, "buy");
+		UIButton upgrade = Button(info, "UpgradeButton", shop, "Upgrade");
+		Add<AudioSource>(upgrade.gameObject);
+		Add<UIPlaySound>(upgrade.gameObject);
+		Add<Test>(upgrade.gameObject).Base = shop;
+		Button(main, "Info", shop, "UIBaseScale");
+		Button(info, "AdviserButton", shop, "UIAdviserScale");
+		shop._Time = Label(info, "Time");
+		shop._Price = Label(info, "Price");
+		shop._level = Label(info, "Level");
+		shop._Money = Label(info, "Money");
+		shop.camera = uiCamera;
+		shop.CameraMain = mainCamera;
+		shop.GBase = lot;
+		shop.GSprite = coins;
+		shop.GConter = prefabs.Find("Counter").gameObject;
+		shop.GbaseUpdate = new GameObject[6];
+		for (int k = 0; k < 6; k++) shop.GbaseUpdate[k] = prefabs.Find("Building" + (k + 1)).gameObject;
+		shop.ACBuy = buyClip;
+		shop.ACNotMonay = notMoneyClip;
+		shop.ACTap = tapClip;
+		shop.ACUpgraded = upgradedClip;
+		shop.ACCash = cashClips;
+		shop.place = 1;
+		shop.NumberClone = 2;
+		shop.Mode = "Food";
+		shop.type = "Food";
+		shop.time = 2;
+		shop.Manay = "5000000000000000";
 	}
 
 	// MoveCamera's five stops, one over each area and the last beyond area 4.
