@@ -43,6 +43,8 @@ public static class GameScene
 		Add<CameraScened>(Add<Camera>(Obj("SceneCamera2", world, 200, 30, -30)).gameObject);
 		BuildPlots(world, Obj("Plots", ui).transform);
 		BuildShop(world, ui);
+		BuildTaps(world, ui);
+		BuildAreas(world, ui);
 		BuildSelectPanel(ui);
 		BuildUseGem(ui, BuildPurchase(ui));
 
@@ -132,7 +134,78 @@ public static class GameScene
 		shop.Manay = "5000000000000000";
 	}
 
-	// MoveCamera's five stops, one over each area and the last beyond area 4.
+	// The tap button that turns taps into money, the taps labels over each area and the coin trails
+	// from each plot to the HUD.
+	static void BuildTaps(Transform world, Transform ui)
+	{
+		GameObject endPoint = Obj("EndPoint", world, 0, 1, 0);
+		Transform sounds = Obj("Sounds", Root.transform).transform;
+		Add<AudioSource>(Obj("_StartCoine", sounds)).clip = tapClip;
+		Transform coin = Obj("_Coine", sounds).transform;
+		for (int i = 1; i <= 3; i++) Add<AudioSource>(Obj("Coin" + i, coin)).clip = cashClips[0];
+
+		GameObject button = Sprite(ui, "TapButton", "TapButton").gameObject;
+		Add<AudioSource>(button).clip = tapClip;
+		TapsAction taps = Add<TapsAction>(button);
+		Wire(button, taps, "Taps");
+		taps.CameraMain = mainCamera;
+		taps.EndPOint = endPoint;
+		taps.UI = ui.Find("ShopCam/CashIcon").gameObject;
+		taps.MainSound = sounds.gameObject;
+		taps.objCashIcon = taps.UI;
+		taps.GConter = prefabs.Find("Counter").gameObject;
+		taps.TsCros = Obj("Counters", button.transform).transform;
+		taps.test = 0.1f;
+		taps.test2 = 0.2f;
+
+		Transform labels = Obj("Taps", ui).transform;
+		for (int area = 1; area <= Areas; area++)
+		{
+			Transform ground = world.Find("Area" + area);
+			tapsbase label = Add<tapsbase>(Label(labels, "Area" + area).gameObject);
+			label.camera = uiCamera;
+			label.CameraMain = mainCamera;
+			label.GBase = ground.gameObject;
+			Transform up = Obj("CoinUp", ground, 50, 8, 0).transform, over = Obj("CoinOver", ground, 0, 12, -5).transform;
+			for (int slot = 1; slot <= PlotsPerArea; slot++)
+			{
+				GameObject trail = Obj("Trail", ground.Find("Lot" + slot), 0, 2, 0);
+				Add<ParticleSystem>(trail).startLifetime = 3;
+				follower3Pos follower = Add<follower3Pos>(trail);
+				follower.NumberClone = (area - 1) * PlotsPerArea + slot;
+				follower.Place = "Pos" + area;
+				follower.target1 = up;
+				follower.target2 = over;
+				follower.target3 = endPoint.transform;
+			}
+		}
+	}
+
+	static readonly string[] areaPrices = { null, null, "20000000000000000", "40000000000000000", "80000000000000000" };
+
+	// The buttons that buy areas 2 to 4, each pinned over its area, with the overlay that covers an
+	// area until the one before it is owned.
+	static void BuildAreas(Transform world, Transform ui)
+	{
+		for (int area = 2; area <= Areas; area++)
+		{
+			Transform ground = world.Find("Area" + area);
+			GameObject button = Sprite(ui, "BuyArea" + area, "BuyArea").gameObject;
+			Label(button.transform, "Label");
+			Sprite(button.transform, "Abr", "Closed");
+			Buyplace buy = Add<Buyplace>(button);
+			Wire(button, buy, "Buy");
+			buy.Place = area;
+			buy.price = areaPrices[area];
+			buy.position = Obj("Sign", ground, 50, 5, 0).transform;
+			buy.positionAbr = ground;
+			buy.CameraMain = mainCamera;
+			buy.camera = uiCamera;
+		}
+	}
+
+	// MoveCamera's five stops, one over each area and the last beyond area 4, and the buttons that
+	// move between them.
 	static void BuildCamera(Camera camera)
 	{
 		MoveCamera move = Add<MoveCamera>(camera.gameObject);
@@ -142,6 +215,8 @@ public static class GameScene
 		move.p3 = Obj("P3", stops, 200, 10, -10).transform;
 		move.p4 = Obj("P4", stops, 300, 10, -10).transform;
 		move.pEnd = Obj("PEnd", stops, 400, 10, -10).transform;
+		Button(Root.transform.Find("UI"), "Left", move, "LeftPos");
+		Button(Root.transform.Find("UI"), "Right", move, "RightPos");
 	}
 
 	// The panel of the selected plot: level bar, income bar, upgrade button (click, or hold to
