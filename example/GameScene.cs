@@ -47,6 +47,8 @@ public static class GameScene
 		BuildAreas(world, ui);
 		BuildSelectPanel(ui);
 		BuildUseGem(ui, BuildPurchase(ui));
+		BuildBooster(ui);
+		BuildWindows(ui);
 
 		Root.SetActive(true);
 		Engine.Frame();
@@ -245,14 +247,72 @@ public static class GameScene
 		Label(select._UPLEG.transform, "Label", "LEVEL UP");
 	}
 
-	// The purchase window; its items come with the purchase centre.
+	// The purchase centre: its items, the panel of the chosen item and the HUD button that opens it.
 	static purchase BuildPurchase(Transform ui)
 	{
 		GameObject window = Obj("Purchase", ui);
 		window.SetActive(false);
 		purchase shop = Add<purchase>(window);
 		shop.ShopIcon = ui.Find("ShopCam/ShopIcon").gameObject;
+		Wire(shop.ShopIcon, shop, "Open");
+		Button(window.transform, "Close", shop, "Closed");
+
+		GameObject panel = Obj("Item", window.transform);
+		purchaseItem chosen = Add<purchaseItem>(panel);
+		chosen.ItemPanel = Add<UIPanel>(panel);
+		Add<purchaseItemInfo>(Sprite(panel.transform, "PlaceItem", null).gameObject);
+		chosen.UIbutton = Button(panel.transform, "ButtonBuy", shop, "BuyItem");
+		Button(panel.transform, "Close", chosen, "Closed");
+
+		Transform items = Obj("Items", window.transform).transform;
+		PurchaseItem(items, chosen, "GemPack", 100, 0, 0, 0);
+		PurchaseItem(items, chosen, "MoneyPack", 0, 1000000, 0, 0);
+		PurchaseItem(items, chosen, "TapPack", 0, 0, 1, 0);
+		PurchaseItem(items, chosen, "GemsToCash", 0, 0, 0, 20);
 		return shop;
+	}
+
+	static void PurchaseItem(Transform items, purchaseItem chosen, string name, int gems, int money, int taps, int gemsToCash)
+	{
+		UISprite sprite = Sprite(items, name, name);
+		purchaseItemInfo info = Add<purchaseItemInfo>(sprite.gameObject);
+		info.SetAll(gems, money, taps, gemsToCash);
+		Wire(sprite.gameObject, chosen, "ChoseItem", sprite, info);
+	}
+
+	// The profit booster: its HUD button, and the window whose buy doubles the income.
+	static void BuildBooster(Transform ui)
+	{
+		GameObject booster = Obj("Booster", ui);
+		Profitbooster boost = Add<Profitbooster>(booster);
+		Add<AudioSource>(booster);
+		boost.ACOpen = new AudioClip("open", 0.3f);
+		boost.ACbost = new AudioClip("boost", 0.8f);
+		UIButton open = Button(booster.transform, "SpeedProfit", boost, "OpenWindow");
+		Label(open.transform, "Label", "Profit x2");
+		GameObject window = Obj("ProfitBoost", booster.transform);
+		window.SetActive(false);
+		Button(window.transform, "ProfitBuy", boost, "ProfitBuy");
+		Button(window.transform, "Close", boost, "CloseWindow");
+		Add<UISlider>(Obj("BosstLoader", window.transform));
+	}
+
+	// The HUD's menu panel with its toggle, and the MainMeno and adviser shop windows with their
+	// open and close buttons.
+	static void BuildWindows(Transform ui)
+	{
+		ScaleUiButton menu = Add<ScaleUiButton>(Obj("Menu", ui));
+		Button(ui, "MenuButton", menu, "UIBaseScale");
+		GameObject mainMeno = Obj("MainMeno", ui);
+		mainMeno.SetActive(false);
+		MainMeno meno = Add<MainMeno>(mainMeno);
+		Button(mainMeno.transform, "Close", meno, "Closed");
+		Button(ui, "OpenMainMeno", meno, "Open");
+		GameObject adviserShop = Obj("AdviserUiBuy", ui);
+		adviserShop.SetActive(false);
+		AdviserUiBuy shop = Add<AdviserUiBuy>(adviserShop);
+		Button(adviserShop.transform, "Close", shop, "Closed");
+		Button(ui, "OpenAdviserShop", shop, "Open");
 	}
 
 	// The dialog that offers a gem upgrade when the money for a milestone level is short.
