@@ -48,7 +48,9 @@ public static class GameScene
 		BuildSelectPanel(ui);
 		BuildUseGem(ui, BuildPurchase(ui));
 		BuildBooster(ui);
-		BuildWindows(ui);
+		Adviser adviser = BuildAdviser(ui);
+		BuildWindows(ui, adviser);
+		BuildAdviserShop(adviser);
 
 		Root.SetActive(true);
 		Engine.Frame();
@@ -299,7 +301,7 @@ public static class GameScene
 
 	// The HUD's menu panel with its toggle, and the MainMeno and adviser shop windows with their
 	// open and close buttons.
-	static void BuildWindows(Transform ui)
+	static void BuildWindows(Transform ui, Adviser adviser)
 	{
 		ScaleUiButton menu = Add<ScaleUiButton>(Obj("Menu", ui));
 		Button(ui, "MenuButton", menu, "UIBaseScale");
@@ -308,11 +310,62 @@ public static class GameScene
 		MainMeno meno = Add<MainMeno>(mainMeno);
 		Button(mainMeno.transform, "Close", meno, "Closed");
 		Button(ui, "OpenMainMeno", meno, "Open");
-		GameObject adviserShop = Obj("AdviserUiBuy", ui);
+		GameObject adviserShop = Obj("AdviserUiBuy", adviser.transform);
 		adviserShop.SetActive(false);
 		AdviserUiBuy shop = Add<AdviserUiBuy>(adviserShop);
 		Button(adviserShop.transform, "Close", shop, "Closed");
-		Button(ui, "OpenAdviserShop", shop, "Open");
+		Button(adviser.transform, "OpenAdviserShop", shop, "Open");
+	}
+
+	// The Adviser window: its three slots, the inventory of owned advisers and the item prefab; the
+	// HUD's slots open it. The adviser shop and the wheel live under it, where the inventory is seen.
+	static Adviser BuildAdviser(Transform ui)
+	{
+		GameObject window = Obj("Adviser", ui);
+		window.SetActive(false);
+		Adviser adviser = Add<Adviser>(window);
+		for (int i = 1; i <= 3; i++)
+		{
+			Button(window.transform, "Place" + i, adviser, "Seletion" + i).GetComponent<UISprite>().spriteName = "ChoseAdvizer_Back";
+			Wire(ui.Find("Advisers/Place" + i).gameObject, adviser, "Open", i);
+		}
+		adviser._AdviserHave = Obj("UIGrid", Obj("Scroll View", Obj("Inventori", window.transform).transform).transform);
+		Add<UIGrid>(adviser._AdviserHave);
+		Button(window.transform, "Close", adviser, "Closed");
+
+		GameObject item = Obj("AdviserItem", prefabs);
+		AdviserItem prefab = Add<AdviserItem>(item);
+		UISprite face = Sprite(item.transform, "UISprite", null);
+		Wire(face.gameObject, prefab, "chose", face.gameObject);
+		Label(item.transform, "Level");
+		Obj("LevelFade", item.transform);
+		adviser.PrefabItem = item;
+		return adviser;
+	}
+
+	// The adviser shop: its items and the panel of the chosen one, whose buy adds it to the inventory.
+	static void BuildAdviserShop(Adviser adviser)
+	{
+		Transform shop = adviser.transform.Find("AdviserUiBuy");
+		GameObject panel = Obj("Panel", shop);
+		AdviserBuy chosen = Add<AdviserBuy>(panel);
+		chosen.ItemPanel = Add<UIPanel>(panel);
+		GameObject place = Sprite(panel.transform, "PlaceItem", null).gameObject;
+		Add<AdviserInfo>(place);
+		Button(panel.transform, "Buy", adviser, "BuyItem", place);
+
+		Transform items = Obj("Items", shop).transform;
+		AdviserForSale(items, chosen, "Chef", 1, "Food", 1, 30, 20, 10, 10, 5, "Chef: Food shops of area 1");
+		AdviserForSale(items, chosen, "Banker", 1, "All", 3, 60, 50, 20, 20, 10, "Banker: every shop of area 1");
+		AdviserForSale(items, chosen, "Builder", 2, "All", 2, 20, 10, 5, 5, 2, "Builder: every shop of area 2");
+	}
+
+	static void AdviserForSale(Transform items, AdviserBuy chosen, string name, int place, string mode, int star, int cost, int speed, int cash, int tap, int bizbot, string info)
+	{
+		UISprite sprite = Sprite(items, name, name);
+		AdviserInfo adviser = Add<AdviserInfo>(sprite.gameObject);
+		adviser.SetAll(star, 1, 2, 1, speed, cost, tap, cash, bizbot, place, mode, name, info);
+		Wire(sprite.gameObject, chosen, "ChoseItem", sprite, adviser);
 	}
 
 	// The dialog that offers a gem upgrade when the money for a milestone level is short.

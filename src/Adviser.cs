@@ -72,8 +72,6 @@ public class Adviser : MonoBehaviour
             Adviser.tap = Item.tap;
             Adviser.cash = Item.cash;
             Adviser.Bizbot = Item.Bizbot;
-            // This overwrites the Bizbot value set on the line above with cash.
-            Adviser.Bizbot = Item.cash;
             Adviser.Place = Item.Place;
             Adviser.Mode = Item.Mode;
             Adviser.GetLevel = 1;

@@ -72,7 +72,7 @@ public class AdviserBuy : MonoBehaviour
             // Activates the panel before its contents are written.
             Open();
             ItemUiBuy.spriteName = _e.spriteName;
-            ItemInfoBuy.SetAll(_I.Star, _I.Level, _I.SubLevel, _I.GetLevel, _I.Speed, _I.cost, _I.Bizbot, _I.tap, _I.cash, _I.Place, _I.Mode, _I.NameSprite, _I.Info);
+            ItemInfoBuy.SetAll(_I.Star, _I.Level, _I.SubLevel, _I.GetLevel, _I.Speed, _I.cost, _I.tap, _I.cash, _I.Bizbot, _I.Place, _I.Mode, _I.NameSprite, _I.Info);
         }
     }
 }

@@ -681,13 +681,13 @@ public class ShopNew : MonoBehaviour {
 		int time = 0;
 		if (AdviserInsert.PlaceInsert [0].Mode == Mode || AdviserInsert.PlaceInsert [0].Mode == "All") {
 			// An adviser counts for speed, cash, taps and Bizbot when it is on this place or when
-			// slot 2's place is 0. Price uses only the place match.
-			if (AdviserInsert.PlaceInsert [0].Place == place || AdviserInsert.PlaceInsert [2].Place == 0) {
+			// its own place is 0. Price uses only the place match.
+			if (AdviserInsert.PlaceInsert [0].Place == place || AdviserInsert.PlaceInsert [0].Place == 0) {
 				speed += AdviserInsert.PlaceInsert [0].Speed;
 			}
 		} 
 		if (AdviserInsert.PlaceInsert [1].Mode == Mode || AdviserInsert.PlaceInsert [1].Mode == "All") {
-			if (AdviserInsert.PlaceInsert [1].Place == place || AdviserInsert.PlaceInsert [2].Place == 0) {
+			if (AdviserInsert.PlaceInsert [1].Place == place || AdviserInsert.PlaceInsert [1].Place == 0) {
 				speed +=AdviserInsert.PlaceInsert [1].Speed;
 			}
 		} 
@@ -712,12 +712,12 @@ public class ShopNew : MonoBehaviour {
 		BigInteger montPlus = new BigInteger (0);
 
 		if (AdviserInsert.PlaceInsert [0].Mode == Mode || AdviserInsert.PlaceInsert [0].Mode == "All") {
-			if (AdviserInsert.PlaceInsert [0].Place == place || AdviserInsert.PlaceInsert [2].Place == 0) {
+			if (AdviserInsert.PlaceInsert [0].Place == place || AdviserInsert.PlaceInsert [0].Place == 0) {
 				Bigspeed += AdviserInsert.PlaceInsert [0].cash;
 			}
 		} 
 		if (AdviserInsert.PlaceInsert [1].Mode == Mode || AdviserInsert.PlaceInsert [1].Mode == "All") {
-			if (AdviserInsert.PlaceInsert [1].Place == place || AdviserInsert.PlaceInsert [2].Place == 0) {
+			if (AdviserInsert.PlaceInsert [1].Place == place || AdviserInsert.PlaceInsert [1].Place == 0) {
 				Bigspeed += AdviserInsert.PlaceInsert [1].cash;
 			}
 		} 
@@ -740,12 +740,12 @@ public class ShopNew : MonoBehaviour {
 		BigInteger Bigtaps = new BigInteger (0);
 		BigInteger montPlus = new BigInteger (0);
 		if (AdviserInsert.PlaceInsert [0].Mode == Mode || AdviserInsert.PlaceInsert [0].Mode == "All") {
-			if (AdviserInsert.PlaceInsert [0].Place == place || AdviserInsert.PlaceInsert [2].Place == 0) {
+			if (AdviserInsert.PlaceInsert [0].Place == place || AdviserInsert.PlaceInsert [0].Place == 0) {
 				Bigtaps += AdviserInsert.PlaceInsert [0].tap;
 			}
 		} 
 		if (AdviserInsert.PlaceInsert [1].Mode == Mode || AdviserInsert.PlaceInsert [1].Mode == "All") {
-			if (AdviserInsert.PlaceInsert [1].Place == place || AdviserInsert.PlaceInsert [2].Place == 0) {
+			if (AdviserInsert.PlaceInsert [1].Place == place || AdviserInsert.PlaceInsert [1].Place == 0) {
 				Bigtaps += AdviserInsert.PlaceInsert [1].tap;
 			}
 		} 
@@ -770,12 +770,12 @@ public class ShopNew : MonoBehaviour {
 		int speed = 0;
 		BigInteger montPlus = new BigInteger(0);
 		if (AdviserInsert.PlaceInsert [0].Mode == Mode || AdviserInsert.PlaceInsert [0].Mode == "All") {
-			if (AdviserInsert.PlaceInsert [0].Place == place || AdviserInsert.PlaceInsert [2].Place == 0) {
+			if (AdviserInsert.PlaceInsert [0].Place == place || AdviserInsert.PlaceInsert [0].Place == 0) {
 				speed += AdviserInsert.PlaceInsert [0].Bizbot;
 			}
 		} 
 		if (AdviserInsert.PlaceInsert [1].Mode == Mode || AdviserInsert.PlaceInsert [1].Mode == "All") {
-			if (AdviserInsert.PlaceInsert [1].Place == place || AdviserInsert.PlaceInsert [2].Place == 0) {
+			if (AdviserInsert.PlaceInsert [1].Place == place || AdviserInsert.PlaceInsert [1].Place == 0) {
 				speed += AdviserInsert.PlaceInsert [1].Bizbot;
 			}
 		} 

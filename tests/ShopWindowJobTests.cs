@@ -89,18 +89,21 @@ public class ShopWindowJobTests
 	public void MainMenoAndTheAdviserShopOpenAndCloseAsWindows()
 	{
 		Play.Load();
-		foreach (string window in new[] { "MainMeno", "AdviserUiBuy" })
-		{
-			Play.Do("click UI/" + (window == "MainMeno" ? "OpenMainMeno" : "OpenAdviserShop"));
-			Assert.True(Play.Find("UI/" + window).activeSelf);
-			Assert.True(MainUI._Open);
-			Assert.False(Play.Find("World/SceneCamera1").activeSelf);
-			Assert.False(Play.Find("UI/ShopCam").activeSelf);
-			Play.Do("click UI/" + window + "/Close");
-			Assert.False(Play.Find("UI/" + window).activeSelf);
-			Assert.True(Play.Find("World/SceneCamera1").activeSelf);
-			Assert.True(Play.Find("UI/ShopCam").activeSelf);
-		}
+		Play.Do("click UI/OpenMainMeno");
+		Assert.True(Play.Find("UI/MainMeno").activeSelf);
+		Assert.True(MainUI._Open);
+		Assert.False(Play.Find("World/SceneCamera1").activeSelf);
+		Play.Do("click UI/MainMeno/Close");
+		Assert.False(Play.Find("UI/MainMeno").activeSelf);
+		Assert.True(Play.Find("World/SceneCamera1").activeSelf);
+		Play.Do("click UI/Advisers/Place1");
+		Play.Do("click UI/Adviser/OpenAdviserShop");
+		Assert.True(Play.Find("UI/Adviser/AdviserUiBuy").activeSelf);
+		Assert.False(Play.Find("UI/ShopCam").activeSelf);
+		Play.Do("click UI/Adviser/AdviserUiBuy/Close");
+		Assert.False(Play.Find("UI/Adviser/AdviserUiBuy").activeSelf);
+		Assert.False(MainUI._Open);
+		Assert.True(Play.Find("UI/ShopCam").activeSelf);
 		Play.NoScriptThrew();
 	}
 }

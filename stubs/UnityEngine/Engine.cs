@@ -179,7 +179,8 @@ namespace UnityEngine
 
 		// Instantiate: copies the tree with its components. Public and [SerializeField] fields are
 		// copied as Unity serializes them: a reference into the copied tree points at its copy, lists,
-		// arrays and [Serializable] classes are copied element by element, the rest is shared.
+		// arrays and [Serializable] classes are copied element by element, a null string becomes "",
+		// the rest is shared.
 		internal static T Clone<T>(T original, Transform parent, Vector3? position, Quaternion? rotation) where T : Object
 		{
 			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
@@ -229,7 +230,7 @@ namespace UnityEngine
 			for (Type t = from.GetType(); t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !typeof(Delegate).IsAssignableFrom(f.FieldType))
-						f.SetValue(to, MapValue(f.GetValue(from), map));
+						f.SetValue(to, f.FieldType == typeof(string) ? f.GetValue(from) ?? "" : MapValue(f.GetValue(from), map));
 		}
 
 		static object MapValue(object value, Dictionary<Object, Object> map)
@@ -247,7 +248,7 @@ namespace UnityEngine
 				foreach (object item in list) made.Add(MapValue(item, map));
 				return made;
 			}
-			if (value != null && !(value is string) && value.GetType().IsClass && value.GetType().IsDefined(typeof(SerializableAttribute), false))
+			if (value != null && !(value is string) && value.GetType().IsClass && (value.GetType().Attributes & TypeAttributes.Serializable) != 0)
 			{
 				object made = Activator.CreateInstance(value.GetType(), true);
 				CopyFields(value, made, map);
