@@ -51,6 +51,7 @@ public static class GameScene
 		Adviser adviser = BuildAdviser(ui);
 		BuildWindows(ui, adviser);
 		BuildAdviserShop(adviser);
+		BuildWheel(adviser, ui.Find("Purchase").GetComponent<purchase>());
 
 		Root.SetActive(true);
 		Engine.Frame();
@@ -358,6 +359,91 @@ public static class GameScene
 		AdviserForSale(items, chosen, "Chef", 1, "Food", 1, 30, 20, 10, 10, 5, "Chef: Food shops of area 1");
 		AdviserForSale(items, chosen, "Banker", 1, "All", 3, 60, 50, 20, 20, 10, "Banker: every shop of area 1");
 		AdviserForSale(items, chosen, "Builder", 2, "All", 2, 20, 10, 5, 5, 2, "Builder: every shop of area 2");
+	}
+
+	// The adviser wheel: paid spins (money, 50 gems, 150 gems), the reels, the strip with the pick,
+	// the catalogue it picks from, and the result window that adds the pick to the inventory.
+	static void BuildWheel(Adviser adviser, purchase purchaseCenter)
+	{
+		GameObject window = Obj("SpinLine", adviser.transform);
+		window.SetActive(false);
+		Add<AudioSource>(window).clip = tapClip;
+		SpinLine wheel = Add<SpinLine>(window);
+		wheel.animationCurves = new System.Collections.Generic.List<AnimationCurve> { new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)) };
+		wheel.purchaseCenter = purchaseCenter;
+		Button(adviser.transform, "OpenWheel", wheel, "Open");
+		Button(window.transform, "Close", wheel, "Closed");
+
+		string[] icons = { "Chef", "Banker", "Builder", "Tycoon", "Mogul" };
+		Transform other = Obj("Other", Obj("_Spine", window.transform).transform).transform;
+		for (int i = 1; i <= 3; i++) Reel(other, "Reel" + i, icons);
+		Transform starters = Obj("Starters", window.transform).transform;
+		wheel.randomspineStarter = new RandomSpine[3];
+		for (int i = 0; i < 3; i++) wheel.randomspineStarter[i] = Reel(starters, "Reel" + (i + 1), icons);
+
+		UISprite pick = Sprite(other, "Pick", null);
+		ChoseSpine chose = Add<ChoseSpine>(pick.gameObject);
+		Wire(pick.gameObject, chose, "Adv");
+		Add<AudioSource>(pick.gameObject).clip = upgradedClip;
+		Add<AdviserInfo>(pick.gameObject);
+		Transform catalogue = Obj("Catalogue", window.transform).transform;
+		chose.MainAllAdviser = catalogue.gameObject;
+		Catalogued(catalogue, "Chef", 1, 1, "Food", 30, 20, 10, 10, 5);
+		Catalogued(catalogue, "Builder", 2, 2, "All", 20, 10, 5, 5, 2);
+		Catalogued(catalogue, "Banker", 3, 1, "All", 60, 50, 20, 20, 10);
+		Catalogued(catalogue, "Tycoon", 4, 3, "All", 40, 40, 30, 30, 20);
+		Catalogued(catalogue, "Mogul", 5, 4, "All", 70, 60, 40, 40, 30);
+
+		GameObject result = Obj("WindowAdviser", window.transform);
+		result.SetActive(false);
+		windowsAdviserInfo info = Add<windowsAdviserInfo>(result);
+		info.adviser = adviser;
+		Transform about = Obj("InfoAdviser", result.transform).transform;
+		Label(about, "Label");
+		Label(result.transform, "Label");
+		Sprite(about, "iconPlace", null);
+		Sprite(about, "iconMode", null);
+		Label(Add<UISlider>(Obj("LoadLevel", about)).transform, "Label");
+		Obj("Duplicate", result.transform);
+
+		GameObject down = Obj("ButtonDown", window.transform, 0, -550, 0);
+		down.SetActive(false);
+		Label(Button(down.transform, "ReSpine", wheel, "ReSpin").transform, "Label");
+		Transform get = Obj("GetAdviser", window.transform).transform;
+		string[] spins = { "restert", "restertGet50", "restertGet150" };
+		for (int i = 1; i <= 3; i++) Button(Obj("L" + i, get).transform, "BtnGet", wheel, spins[i - 1]);
+	}
+
+	static RandomSpine Reel(Transform parent, string name, string[] icons)
+	{
+		UISprite sprite = Sprite(parent, name, icons[0]);
+		Add<UIButton>(sprite.gameObject);
+		Add<AudioSource>(sprite.gameObject).clip = tapClip;
+		RandomSpine reel = Add<RandomSpine>(sprite.gameObject);
+		reel.icon = icons;
+		return reel;
+	}
+
+	static void Catalogued(Transform catalogue, string name, int star, int place, string mode, int cost, int speed, int cash, int tap, int bizbot)
+	{
+		GameObject go = Obj(name, catalogue);
+		AdviserItem item = Add<AdviserItem>(go);
+		Sprite(go.transform, "UISprite", name);
+		Label(go.transform, "Level");
+		Obj("LevelFade", go.transform);
+		item.NameSprite = name;
+		item.Star = star;
+		item.Place = place;
+		item.Mode = mode;
+		item.cost = cost;
+		item.Speed = speed;
+		item.cash = cash;
+		item.tap = tap;
+		item.Bizbot = bizbot;
+		item.Level = 1;
+		item._SubLevel = 2;
+		item.GetLevel = 1;
+		item.Info = name + ": area " + place;
 	}
 
 	static void AdviserForSale(Transform items, AdviserBuy chosen, string name, int place, string mode, int star, int cost, int speed, int cash, int tap, int bizbot, string info)

@@ -158,8 +158,7 @@ public class SpinLine : MonoBehaviour {
 		if (MainGame.Monay >= 20) {
 			_reSpin = 1;
 
-			// The label is set to 50 here even though this option costs 20.
-			lbnRespin.text = "50";
+			lbnRespin.text = "20";
 			windowsget.SetActive (false);
 			callback (false);
 
