@@ -52,6 +52,8 @@ public static class GameScene
 		BuildWindows(ui, adviser);
 		BuildAdviserShop(adviser);
 		BuildWheel(adviser, ui.Find("Purchase").GetComponent<purchase>());
+		BuildAchievements(ui);
+		BuildBizbot(ui);
 
 		Root.SetActive(true);
 		Engine.Frame();
@@ -444,6 +446,74 @@ public static class GameScene
 		item._SubLevel = 2;
 		item.GetLevel = 1;
 		item.Info = name + ": area " + place;
+	}
+
+	// The achievements window with one item of each kind, and its HUD button.
+	static void BuildAchievements(Transform ui)
+	{
+		GameObject holder = Obj("Achievments", ui);
+		Achievments achievements = Add<Achievments>(holder);
+		Button(ui, "OpenAchievments", achievements, "Open");
+		Transform window = Obj("Achievments", holder.transform).transform;
+		window.gameObject.SetActive(false);
+		Button(window, "Close", achievements, "Closed");
+
+		AchievmentsItem plots = Add<AchievmentsItem>(Goal(window, "Plots", "Type"));
+		Wire(plots.transform.Find("ButAdward").gameObject, plots, "GetReward");
+		plots.need = 2; plots.Reward = 5; plots.Type = "Plots"; plots.Titel = "Landlord"; plots.Discription = "Own plots";
+		AchievmentsItembuyshop shops = Add<AchievmentsItembuyshop>(Goal(window, "BuyShop", "BackType/Type"));
+		Wire(shops.transform.Find("ButAdward").gameObject, shops, "GetReward");
+		shops.need = 1; shops.Reward = 3; shops.Type = "Shops"; shops.Titel = "Shopper"; shops.Discription = "Buy shops";
+		AchievmentsItemUpgradeClan levels = Add<AchievmentsItemUpgradeClan>(Goal(window, "Levels", "BackType/Type"));
+		Wire(levels.transform.Find("ButAdward").gameObject, levels, "GetReward");
+		levels.need = 5; levels.Reward = 10; levels.Type = "Levels"; levels.Titel = "Builder"; levels.Discription = "Upgrade your shops";
+		AchievmentsItemTaps taps = Add<AchievmentsItemTaps>(Goal(window, "Taps", "BackType/Type"));
+		Wire(taps.transform.Find("ButAdward").gameObject, taps, "GetReward");
+		taps.need = 3; taps.Reward = 4; taps.Type = "Taps"; taps.Titel = "Tapper"; taps.Discription = "Tap for money";
+		AchievmentsItemMaxMonay money = Add<AchievmentsItemMaxMonay>(Goal(window, "Money", "BackType/Type"));
+		Wire(money.transform.Find("ButAdward").gameObject, money, "GetReward");
+		money.Reward = 20; money.Type = "Money"; money.Titel = "Tycoon"; money.Discription = "Hold money";
+	}
+
+	// An offer's or goal's children: its type sprite, labels and claim button.
+	static GameObject Goal(Transform window, string name, string typePath)
+	{
+		GameObject go = Obj(name, window);
+		string[] type = typePath.Split('/');
+		Sprite(type.Length > 1 ? Obj(type[0], go.transform).transform : go.transform, type[type.Length - 1], null);
+		foreach (string label in new[] { "Titele", "Reward", "Discriptaion", "Complate" }) Label(go.transform, label);
+		Sprite(go.transform, "ButAdward", "Claim");
+		return go;
+	}
+
+	// Bizbot, active from the start so its Check runs each second, and its window of offers: global
+	// ones, one for each area, and a bizbotItem.
+	static void BuildBizbot(Transform ui)
+	{
+		GameObject holder = Obj("Bizbot", ui);
+		Bizbot bizbot = Add<Bizbot>(holder);
+		Button(ui, "OpenBizbot", bizbot, "Open");
+		Transform window = Obj("Bizbot", holder.transform).transform;
+		window.gameObject.SetActive(false);
+		Label(window, "Titele");
+		Button(window, "Close", bizbot, "Closed");
+
+		string[][] globals = { new[] { "Global1", "100", "1" }, new[] { "Global2", "1000000000000000000000000000000", "2" } };
+		foreach (string[] offer in globals)
+		{
+			BizbotGlobal global = Add<BizbotGlobal>(Goal(window, offer[0], "Back_Type/Type"));
+			Wire(global.transform.Find("ButAdward").gameObject, global, "GetReward");
+			global.need = offer[1]; global._Bizbot = offer[2]; global.Type = "Global"; global.Titel = "Bizbot"; global.Discription = "Every plot pays more";
+		}
+		for (int area = 1; area <= Areas; area++)
+		{
+			BizbotPlace place = Add<BizbotPlace>(Goal(window, "Area" + area, "Back_Type/Type"));
+			Wire(place.transform.Find("ButAdward").gameObject, place, "GetReward");
+			place._Place = area; place.need = 1000000; place.Type = "Area"; place.Titel = "Area " + area; place.Discription = "This area's plots pay more";
+		}
+		bizbotItem item = Add<bizbotItem>(Goal(window, "Item", "Type"));
+		Wire(item.transform.Find("ButAdward").gameObject, item, "GetReward");
+		item.need = 1; item.bizbot = 2; item._Place = 1; item.Type = "Item"; item.Titel = "Diver"; item.Discription = "Bonus per diver";
 	}
 
 	static void AdviserForSale(Transform items, AdviserBuy chosen, string name, int place, string mode, int star, int cost, int speed, int cash, int tap, int bizbot, string info)

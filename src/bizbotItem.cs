@@ -90,7 +90,7 @@ public class bizbotItem : MonoBehaviour {
         MainGame.EffectUi = "BizBot";
         // Clears the effect flag half a second later.
         DOVirtual.DelayedCall(0.5f, () => { MainGame.EffectUi = string.Empty; });
-		MainGame.BizGlobal(0);
+		MainGame.BizGlobal(bizbot);
 		// Plain int multiplication: from 1 it goes 5, 25, 125. The fourteenth claim passes
 		// int.MaxValue and wraps.
 		need*=5;
