@@ -54,6 +54,7 @@ public static class GameScene
 		BuildWheel(adviser, ui.Find("Purchase").GetComponent<purchase>());
 		BuildAchievements(ui);
 		BuildBizbot(ui);
+		BuildEffects(world, ui);
 
 		Root.SetActive(true);
 		Engine.Frame();
@@ -65,8 +66,10 @@ public static class GameScene
 	{
 		MainUI main = Add<MainUI>(ui.gameObject);
 		main.Monay = Label(ui, "Money");
+		main.Monay.transform.localPosition = new Vector3(-300, 250, 0);
 		main.MonaySecond = Label(ui, "Income");
 		main.Gem = Label(ui, "Gems");
+		main.Gem.transform.localPosition = new Vector3(300, 250, 0);
 		main.GBonus = Obj("Bonus", ui);
 		main.LbnBonus = Label(main.GBonus.transform, "Label");
 		main._Shopcam = Obj("ShopCam", ui);
@@ -446,6 +449,65 @@ public static class GameScene
 		item._SubLevel = 2;
 		item.GetLevel = 1;
 		item.Info = name + ": area " + place;
+	}
+
+	// A UiEffect for each effect the game names in MainGame.EffectUi, flying to the money or the gems,
+	// and the other effects: a coin flow, a sorted particle effect, a turning windmill, a marker by
+	// the gems and the coming-soon label past the last area.
+	static void BuildEffects(Transform world, Transform ui)
+	{
+		Transform sounds = Root.transform.Find("Sounds");
+		Transform uiSounds = Obj("_UI", sounds).transform;
+		Add<AudioSource>(Obj("_Start", uiSounds)).clip = tapClip;
+		foreach (string name in new[] { "_GetCash", "_GetGem" })
+		{
+			Transform group = Obj(name, uiSounds).transform;
+			for (int i = 1; i <= 2; i++) Add<AudioSource>(Obj("Sound" + i, group)).clip = cashClips[0];
+		}
+		Transform effects = Obj("Effects", ui).transform;
+		Transform rise = Obj("Rise", effects, 0, 100, 0).transform, turn = Obj("Turn", effects, 0, 200, 0).transform;
+		foreach (string name in new[] { "BuyGem", "BuyTaps", "BuyMonay", "UseGem", "Reward", "BizBot", "Taps" })
+		{
+			GameObject go = Obj(name, effects);
+			ParticleSystem particles = Add<ParticleSystem>(go);
+			particles.playOnAwake = false;
+			particles.duration = 1;
+			particles.startLifetime = 3;
+			UiEffect effect = Add<UiEffect>(go);
+			effect.NameEffect = name;
+			effect.target1 = rise;
+			effect.target2 = turn;
+			effect.target3 = ui.Find(name.Contains("Gem") || name == "Reward" ? "Gems" : "Money");
+			effect.SoundMain = sounds;
+			effect.test = 0.1f;
+			effect.test2 = 0.2f;
+			effect.test3 = 0.2f;
+		}
+
+		GameObject flow = Obj("CoinFlow", world, 0, 2, 0);
+		Add<ParticleSystem>(flow).startLifetime = 4;
+		follower2Pos follower = Add<follower2Pos>(flow);
+		follower.target1 = Obj("Bend", flow.transform, 10, 3, 0).transform;
+		follower.target2 = Obj("End", flow.transform, 10, 3, 20).transform;
+
+		GameObject sparkle = Obj("Sparkle", world, 20, 5, 0);
+		Add<ParticleSystem>(sparkle);
+		Add<Renderer>(sparkle);
+		GameObject glow = Obj("Glow", sparkle.transform);
+		Add<ParticleSystem>(glow);
+		Add<Renderer>(glow);
+		VFXSorter sorter = Add<VFXSorter>(sparkle);
+		sorter.sortingLayer = "Effects";
+		sorter.sortingOrder = 5;
+
+		Add<RotationObject>(Obj("Windmill", world, 60, 0, 40)).Rotate = RotationObject.Direct.Y;
+		UiPosition marker = Add<UiPosition>(Obj("GemMarker", world));
+		marker.CameraMain = mainCamera;
+		marker.UI = ui.Find("Gems").gameObject;
+		ComingSoon soon = Add<ComingSoon>(Label(ui, "ComingSoon", "Coming soon").gameObject);
+		soon.camera = uiCamera;
+		soon.CameraMain = mainCamera;
+		soon.position = Obj("Beyond", world, 450, 5, 0).transform;
 	}
 
 	// The achievements window with one item of each kind, and its HUD button.

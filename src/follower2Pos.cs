@@ -40,10 +40,10 @@ public class follower2Pos: MonoBehaviour {
 				// For lifetime L and remaining r, t runs from 0 at r = 3L/4 to 1 at r = L/4 (e.g.
 				// L = 12, r = 6 gives t = 0.5), but this branch also runs on down to r = L/12,
 				// where t climbs to about 1.33.
-				float t = ((parts [i].startLifetime / 3f) - (parts [i].remainingLifetime - parts [i].startLifetime / 4)) / (parts [i].startLifetime / 2);
+				float t = ((parts [i].startLifetime / 2f) - (parts [i].remainingLifetime - parts [i].startLifetime / 4)) / (parts [i].startLifetime / 2);
 				// Between the two straight legs the velocity bends from the first leg's direction
 				// toward the second's.
-				parts [i].velocity = (time / parts [i].startLifetime) * Bezier (vector2, vecor1, t);
+				parts [i].velocity = (time / parts [i].startLifetime) * Bezier (vecor1, vector2, t);
 			} else {
                 parts [i].velocity = (time / parts [i].startLifetime) * vecor1;
 			}
