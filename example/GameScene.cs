@@ -55,6 +55,7 @@ public static class GameScene
 		BuildAchievements(ui);
 		BuildBizbot(ui);
 		BuildEffects(world, ui);
+		BuildInventory(ui);
 
 		Root.SetActive(true);
 		Engine.Frame();
@@ -508,6 +509,32 @@ public static class GameScene
 		soon.camera = uiCamera;
 		soon.CameraMain = mainCamera;
 		soon.position = Obj("Beyond", world, 450, 5, 0).transform;
+	}
+
+	// The inventory: a database of items, the equipment that EquipItems fills at start, the Random
+	// button and a slot for each kind.
+	static void BuildInventory(Transform ui)
+	{
+		Transform inventory = Obj("Inventory", ui).transform;
+		InvDatabase database = Add<InvDatabase>(Obj("Database", inventory));
+		string[] names = { "Sword", "Shield", "Armor", "Helmet", "Axe" };
+		InvBaseItem.Slot[] kinds = { InvBaseItem.Slot.Weapon, InvBaseItem.Slot.Shield, InvBaseItem.Slot.Body, InvBaseItem.Slot.Head, InvBaseItem.Slot.Weapon };
+		int[] lowest = { 1, 5, 10, 1, 3 }, highest = { 10, 15, 20, 5, 8 };
+		for (int i = 0; i < names.Length; i++)
+			database.items.Add(new InvBaseItem { id = i + 1, name = names[i], slot = kinds[i], minItemLevel = lowest[i], maxItemLevel = highest[i] });
+		GameObject equipped = Obj("Equipment", inventory);
+		InvEquipment equipment = Add<InvEquipment>(equipped);
+		Add<EquipItems>(equipped).itemIDs = new[] { 1, 3, 99 };
+		Add<EquipRandomItem>(Sprite(inventory, "Random", "Random").gameObject).equipment = equipment;
+		Transform slots = Obj("Slots", inventory).transform;
+		foreach (InvBaseItem.Slot kind in new[] { InvBaseItem.Slot.Weapon, InvBaseItem.Slot.Shield, InvBaseItem.Slot.Body, InvBaseItem.Slot.Head })
+		{
+			GameObject go = Sprite(slots, kind.ToString(), "Slot").gameObject;
+			UIEquipmentSlot slot = Add<UIEquipmentSlot>(go);
+			slot.equipment = equipment;
+			slot.slot = kind;
+			slot.label = Label(go.transform, "Label");
+		}
 	}
 
 	// The achievements window with one item of each kind, and its HUD button.
