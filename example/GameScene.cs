@@ -91,21 +91,9 @@ public static class GameScene
 	{
 		GameObject lot = Obj("ShopLot", world, 10, 0, 30);
 		Add<BoxCollider>(lot);
-		GameObject coins = Obj("Coins", lot.transform, 0, 2, 0);
-		Add<ParticleSystem>(coins).duration = 0.5f;
-		Add<AudioSource>(coins);
-		GameObject plot = Obj("Shop", ui);
-		Add<AudioSource>(plot);
-		GameObject buy = Sprite(plot.transform, "Buy", "BuyButton").gameObject;
-		Sprite(buy.transform, "Type", null);
-		Label(buy.transform, "Label");
-		Add<UIPlaySound>(buy);
-		Transform main = Obj("Main", plot.transform).transform;
-		Obj("Complate", main);
-		Obj("Speed", main).SetActive(false);
-		Sprite(main, "IconBase", null);
-		Sprite(main, "Loader", "Loader");
-		Add<AudioSource>(Obj("UpgradeSound", main)).clip = upgradedClip;
+		GameObject plot = Plot(ui, "Shop", lot);
+		GameObject buy = plot.transform.Find("Buy").gameObject, coins = lot.transform.Find("Coins").gameObject;
+		Transform main = plot.transform.Find("Main");
 		Transform info = Obj("UIBase", main).transform;
 		Add<UISlider>(Obj("ProgressBar", info));
 		Add<UISlider>(Obj("ProgressBarLevel", info));
@@ -547,32 +535,28 @@ public static class GameScene
 		window.gameObject.SetActive(false);
 		Button(window, "Close", achievements, "Closed");
 
-		AchievmentsItem plots = Add<AchievmentsItem>(Goal(window, "Plots", "Type"));
-		Wire(plots.transform.Find("ButAdward").gameObject, plots, "GetReward");
+		AchievmentsItem plots = Goal<AchievmentsItem>(window, "Plots", "Type");
 		plots.need = 2; plots.Reward = 5; plots.Type = "Plots"; plots.Titel = "Landlord"; plots.Discription = "Own plots";
-		AchievmentsItembuyshop shops = Add<AchievmentsItembuyshop>(Goal(window, "BuyShop", "BackType/Type"));
-		Wire(shops.transform.Find("ButAdward").gameObject, shops, "GetReward");
+		AchievmentsItembuyshop shops = Goal<AchievmentsItembuyshop>(window, "BuyShop", "BackType/Type");
 		shops.need = 1; shops.Reward = 3; shops.Type = "Shops"; shops.Titel = "Shopper"; shops.Discription = "Buy shops";
-		AchievmentsItemUpgradeClan levels = Add<AchievmentsItemUpgradeClan>(Goal(window, "Levels", "BackType/Type"));
-		Wire(levels.transform.Find("ButAdward").gameObject, levels, "GetReward");
+		AchievmentsItemUpgradeClan levels = Goal<AchievmentsItemUpgradeClan>(window, "Levels", "BackType/Type");
 		levels.need = 5; levels.Reward = 10; levels.Type = "Levels"; levels.Titel = "Builder"; levels.Discription = "Upgrade your shops";
-		AchievmentsItemTaps taps = Add<AchievmentsItemTaps>(Goal(window, "Taps", "BackType/Type"));
-		Wire(taps.transform.Find("ButAdward").gameObject, taps, "GetReward");
+		AchievmentsItemTaps taps = Goal<AchievmentsItemTaps>(window, "Taps", "BackType/Type");
 		taps.need = 3; taps.Reward = 4; taps.Type = "Taps"; taps.Titel = "Tapper"; taps.Discription = "Tap for money";
-		AchievmentsItemMaxMonay money = Add<AchievmentsItemMaxMonay>(Goal(window, "Money", "BackType/Type"));
-		Wire(money.transform.Find("ButAdward").gameObject, money, "GetReward");
+		AchievmentsItemMaxMonay money = Goal<AchievmentsItemMaxMonay>(window, "Money", "BackType/Type");
 		money.Reward = 20; money.Type = "Money"; money.Titel = "Tycoon"; money.Discription = "Hold money";
 	}
 
-	// An offer's or goal's children: its type sprite, labels and claim button.
-	static GameObject Goal(Transform window, string name, string typePath)
+	// A goal or offer with its type sprite, labels and claim button, wired to its GetReward.
+	static T Goal<T>(Transform window, string name, string typePath) where T : MonoBehaviour, new()
 	{
 		GameObject go = Obj(name, window);
 		string[] type = typePath.Split('/');
 		Sprite(type.Length > 1 ? Obj(type[0], go.transform).transform : go.transform, type[type.Length - 1], null);
 		foreach (string label in new[] { "Titele", "Reward", "Discriptaion", "Complate" }) Label(go.transform, label);
-		Sprite(go.transform, "ButAdward", "Claim");
-		return go;
+		T goal = Add<T>(go);
+		Button(go.transform, "ButAdward", goal, "GetReward");
+		return goal;
 	}
 
 	// Bizbot, active from the start so its Check runs each second, and its window of offers: global
@@ -590,18 +574,15 @@ public static class GameScene
 		string[][] globals = { new[] { "Global1", "100", "1" }, new[] { "Global2", "1000000000000000000000000000000", "2" } };
 		foreach (string[] offer in globals)
 		{
-			BizbotGlobal global = Add<BizbotGlobal>(Goal(window, offer[0], "Back_Type/Type"));
-			Wire(global.transform.Find("ButAdward").gameObject, global, "GetReward");
+			BizbotGlobal global = Goal<BizbotGlobal>(window, offer[0], "Back_Type/Type");
 			global.need = offer[1]; global._Bizbot = offer[2]; global.Type = "Global"; global.Titel = "Bizbot"; global.Discription = "Every plot pays more";
 		}
 		for (int area = 1; area <= Areas; area++)
 		{
-			BizbotPlace place = Add<BizbotPlace>(Goal(window, "Area" + area, "Back_Type/Type"));
-			Wire(place.transform.Find("ButAdward").gameObject, place, "GetReward");
+			BizbotPlace place = Goal<BizbotPlace>(window, "Area" + area, "Back_Type/Type");
 			place._Place = area; place.need = 1000000; place.Type = "Area"; place.Titel = "Area " + area; place.Discription = "This area's plots pay more";
 		}
-		bizbotItem item = Add<bizbotItem>(Goal(window, "Item", "Type"));
-		Wire(item.transform.Find("ButAdward").gameObject, item, "GetReward");
+		bizbotItem item = Goal<bizbotItem>(window, "Item", "Type");
 		item.need = 1; item.bizbot = 2; item._Place = 1; item.Type = "Item"; item.Titel = "Diver"; item.Discription = "Bonus per diver";
 	}
 
@@ -652,22 +633,8 @@ public static class GameScene
 			{
 				int number = (area - 1) * PlotsPerArea + slot;
 				GameObject lot = Obj("Lot" + slot, ground, slot * 20, 0, 0);
-				GameObject coins = Obj("Coins", lot.transform, 0, 2, 0);
-				Add<ParticleSystem>(coins).duration = 0.5f;
-				Add<AudioSource>(coins);
-
-				GameObject plot = Obj("Plot" + number, plots);
-				Add<AudioSource>(plot);
-				GameObject buy = Sprite(plot.transform, "Buy", "BuyButton").gameObject;
-				Sprite(buy.transform, "Type", null);
-				Label(buy.transform, "Label");
-				Add<UIPlaySound>(buy);
-				Transform main = Obj("Main", plot.transform).transform;
-				Obj("Complate", main);
-				Obj("Speed", main).SetActive(false);
-				Sprite(main, "IconBase", null);
-				Sprite(main, "Loader", "Loader");
-				Add<AudioSource>(Obj("UpgradeSound", main)).clip = upgradedClip;
+				GameObject plot = Plot(plots, "Plot" + number, lot);
+				GameObject buy = plot.transform.Find("Buy").gameObject, coins = lot.transform.Find("Coins").gameObject;
 				Add<Camera>(Obj("Camera", plot.transform)).gameObject.SetActive(false);
 
 				ShopNew shop = Add<ShopNew>(plot);
@@ -692,6 +659,27 @@ public static class GameScene
 				shop.Manay = (StartPrice(number) * new BigInteger("1000000000000000")).ToString();
 			}
 		}
+	}
+
+	// A plot's panel with its Buy button and Main part, and the coins over its lot.
+	static GameObject Plot(Transform panels, string name, GameObject lot)
+	{
+		GameObject coins = Obj("Coins", lot.transform, 0, 2, 0);
+		Add<ParticleSystem>(coins).duration = 0.5f;
+		Add<AudioSource>(coins);
+		GameObject plot = Obj(name, panels);
+		Add<AudioSource>(plot);
+		GameObject buy = Sprite(plot.transform, "Buy", "BuyButton").gameObject;
+		Sprite(buy.transform, "Type", null);
+		Label(buy.transform, "Label");
+		Add<UIPlaySound>(buy);
+		Transform main = Obj("Main", plot.transform).transform;
+		Obj("Complate", main);
+		Obj("Speed", main).SetActive(false);
+		Sprite(main, "IconBase", null);
+		Sprite(main, "Loader", "Loader");
+		Add<AudioSource>(Obj("UpgradeSound", main)).clip = upgradedClip;
+		return plot;
 	}
 
 	/// <summary>ShopNew's own start price: 5 * 21^(NumberClone - 1).</summary>
