@@ -195,7 +195,11 @@ namespace DG.Tweening
 		/// <summary>Advances every tween once, in creation order; the engine calls it after the Updates.</summary>
 		public static void Step(float deltaTime)
 		{
-			foreach (Tween t in active.ToArray()) t.Step(deltaTime);
+			foreach (Tween t in active.ToArray())
+			{
+				try { t.Step(deltaTime); }
+				catch (Exception e) { t.killed = true; Engine.Report(e); }
+			}
 			active.RemoveAll(t => !t.alive);
 		}
 

@@ -138,7 +138,6 @@ namespace UnityEngine
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -174,8 +173,6 @@ namespace UnityEngine
 			get { return _parent == null ? localRotation : new Quaternion(_parent.rotation.eulerAngles + localRotation.eulerAngles); }
 			set { localRotation = _parent == null ? value : new Quaternion(value.eulerAngles - _parent.rotation.eulerAngles); }
 		}
-
-		public int childCount { get { return children.Count; } }
 
 		public Transform Find(string path)
 		{
