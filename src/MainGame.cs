@@ -14,7 +14,7 @@ public class MainGame : MonoBehaviour {
 	public static int 		 bizbotupdate 		= 0;
 	public static BigInteger Monay				= new BigInteger("100000000000000000");
 	public static BigInteger MaxMonay			= new BigInteger(10);
-	public static BigInteger MonayShow			= new BigInteger("100");
+	public static BigInteger MonayShow			= new BigInteger("100000000000000000");
 	public static BigInteger	BizbonGlobal	= new BigInteger(1); 
 	public static int 		BizBouns			= 1;
 	public static int 		MaxBizBot;

@@ -755,8 +755,6 @@ public class Shop : MonoBehaviour
                 txt = new Builder(1, time, 1, _bigprice,_bigmonay,NumberClone);
             }
          Gmain.transform.DOLocalMoveX(-80, 0);
-        // This value is overwritten a few lines below, so the first payout comes from reset
-        // recomputing it.
         GetMonay = SetLastMonay();
             // Money is taken only on the first purchase. Calling buy again rebuilds the timer
             // without charging.
@@ -769,7 +767,6 @@ public class Shop : MonoBehaviour
 
         
 
-            GetMonay = new BigInteger(10);
             UIBase.DOScale(1, 0);
             ProgestVlue = 0;
             time = txt.time;

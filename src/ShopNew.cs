@@ -335,8 +335,6 @@ public class ShopNew : MonoBehaviour {
 				MainGame.UseMonay (_bigprice);
 				MainGame.UseMonayPlace (place, _bigprice);
 			}
-			// Overrides the value just computed. reset recomputes it on every payout.
-			GetMonay = new BigInteger (10);
 			_startTime = _Stage.time;
 			ProgestVlue = 0f;
 			VuleProgressBarLevel = 0.04f;
@@ -447,12 +445,12 @@ public class ShopNew : MonoBehaviour {
 			scaleSpeed = 1 - ((float)_speed / (float)_Stage.time);
 		}
 		// Worked example: _startTime 10 and _Stage.time 10 with _speed 8 give scaleSpeed 1 - 0.8 =
-		// 0.2 and scaleTime 1, so 1.2. Equal time and speed always return 1.
+		// 0.2 and scaleTime 1, so 1.2. Equal time and speed return scaleTime alone.
 		scaleTime = (float)_startTime / (float)_Stage.time;
 		if (_Stage.time != _speed) {
 			return scaleTime + scaleSpeed;
 		} else {
-			return 1;
+			return scaleTime;
 		}
 	}
 	BigInteger SetLastMonay(){

@@ -146,9 +146,8 @@ public class TapsAction : MonoBehaviour
                 default:
                 break;
             }
-            // The loop stops before placeEnd, so only three of the four slots are added up (for
-            // example 1, 2 and 3 for area 1).
-            placeEnd = placeStart + 3;
+            // The loop stops before placeEnd, so all four slots are added up (1 to 4 for area 1).
+            placeEnd = placeStart + 4;
 
             foreach (var _shop in MainGame.AllShop)
             {
@@ -190,7 +189,7 @@ public class TapsAction : MonoBehaviour
 
 			// An empty string marks a slot with no income yet; the BigInteger is not built for it.
 			if (MainGame.MonaySecond[i] != string.Empty) {
-				TapsRiche += new BigInteger (MainGame.MonaySecond[i]) * TapLevel + (MainGame.AllShopNew [i].TapsPlus * TapLevel);
+				TapsRiche += new BigInteger (MainGame.MonaySecond[i]) * TapLevel + (MainGame.AllShopNew [i - 1].TapsPlus * TapLevel);
 			}
 
         }

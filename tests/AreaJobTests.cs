@@ -34,14 +34,19 @@ public class AreaJobTests
 	}
 
 	[Fact]
-	public void TapsCountTheFirstThreeSlotsOfTheAreaInView()
+	public void TapsCountAllFourSlotsOfTheAreaInViewWithTheirOwnAdvisersTapBonus()
 	{
 		Play.Load();
+		AdviserInsert.PlaceInsert[0].Place = 1;
+		AdviserInsert.PlaceInsert[0].Mode = "All";
+		AdviserInsert.PlaceInsert[0].tap = 10;
 		Play.Do("click UI/Plots/Plot1/Buy");
 		Play.Do("click UI/Plots/Plot4/Buy");
 		Play.Do("wait 12.5");
 		Play.Do("click UI/TapButton");
-		Assert.Equal(PerSecond(1), PerSecond(0));
+		ShopNew plot1 = Play.Get<ShopNew>("UI/Plots/Plot1"), plot4 = Play.Get<ShopNew>("UI/Plots/Plot4");
+		Assert.True(plot1.TapsPlus > 0);
+		Assert.Equal(PerSecond(1) + PerSecond(4) + plot1.TapsPlus + plot4.TapsPlus, PerSecond(0));
 		Play.NoScriptThrew();
 	}
 

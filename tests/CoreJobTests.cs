@@ -9,7 +9,7 @@ public class CoreJobTests
 	public void Job1_TheHudShowsMoneyIncomeBonusAndGemsFromTheStart()
 	{
 		Play.Load();
-		Assert.Equal("$100", Play.Text("UI/Money"));
+		Assert.Equal("$100.0aa", Play.Text("UI/Money"));
 		Assert.Equal("$ 0", Play.Text("UI/Income"));
 		Assert.Equal("10", Play.Text("UI/Gems"));
 		Assert.False(Play.Find("UI/Bonus").activeSelf);
@@ -53,6 +53,15 @@ public class CoreJobTests
 		Play.Do("wait 3");
 		Assert.Equal(before + 3 * plot.GetMonay, MainGame.Monay);
 		Assert.True(Play.Find("UI/Plots/Plot1/Main/Complate").activeSelf);
+
+		ShopNew plot3 = Play.Get<ShopNew>("UI/Plots/Plot3");
+		Play.Do("click UI/Plots/Plot3/Buy");
+		for (int level = 1; level < 25; level++)
+			plot3.Upgrade(Play.Find("Prefabs/Counter"), Play.Find("UI/Plots/Plot3/Buy"));
+		Play.Do("wait 6.5");
+		before = MainGame.Monay;
+		Play.Do("wait 3");
+		Assert.Equal(before + 3 * (plot.GetMonay + plot3.GetMonay), MainGame.Monay);
 		Play.NoScriptThrew();
 	}
 }

@@ -23,7 +23,7 @@ public class PlotJobTests
 		Assert.Same(plot, SelectBase._base);
 		Assert.Equal(-232, Play.Find(Panel + "LevelBurTop").transform.localPosition.y, 3);
 		Assert.Equal("1", Play.Text(Panel + "LevelBurTop/Label"));
-		Assert.Equal("$10 / 1 Sec", Play.Text(Panel + "UPGradeBur/LevelBurTop_Exem/Label"));
+		Assert.Equal("$10.0aa / 1 Sec", Play.Text(Panel + "UPGradeBur/LevelBurTop_Exem/Label"));
 		Assert.Equal("$ 5", Play.Text(UpgradeButton + "/Label"));
 		Assert.True(Play.Find("UI/Plots/Plot1/Camera").activeSelf);
 		Play.Do("tap World/Ground");

@@ -14,6 +14,7 @@ public class ShopJobTests
 		Assert.Equal("$105", Play.Text("UI/Shop/Buy/Label"));
 		Play.Do("click UI/Shop/Buy");
 		Assert.Equal(start - 105, MainGame.Monay);
+		Assert.Equal("5000000000000000", MainGame.MonaySecond[shop.NumberClone]);
 		Play.Do("wait 4.1");
 		Assert.Equal(start - 105 + 2 * new BigInteger("10000000000000000"), MainGame.Monay);
 		Assert.Equal("1", Play.Text(Info + "/Level"));
