@@ -126,11 +126,11 @@ public static class GameScene
 		shop.ACUpgraded = upgradedClip;
 		shop.ACCash = cashClips;
 		shop.place = 1;
-		shop.NumberClone = 2;
+		shop.NumberClone = 17;
 		shop.Mode = "Food";
 		shop.type = "Food";
 		shop.time = 2;
-		shop.Manay = "5000000000000000";
+		shop.Manay = "7152843451209926641605000000000000000";
 	}
 
 	// The tap button that turns taps into money, the taps labels over each area and the coin trails

@@ -1013,7 +1013,7 @@ public class Shop : MonoBehaviour
             // opens instead.
             if ((txt.Level + 1) % 25 == 0)
             {
-                UseGem.SetAll(GetComponent<ShopNew>(), 4);
+                UseGem.SetAll(GetComponent<Shop>(), 4);
                 UseGem.OpenMeno = true;
             }
         }

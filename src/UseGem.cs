@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Dialog that confirms a gem-paid upgrade of the ShopNew given through SetAll. The static OpenMeno
-/// flag lets any script open or close it.
+/// Dialog that confirms a gem-paid upgrade of the ShopNew or Shop given through SetAll. The static
+/// OpenMeno flag lets any script open or close it.
 /// </summary>
 public class UseGem : MonoBehaviour {
 
@@ -18,6 +18,7 @@ public class UseGem : MonoBehaviour {
 	public static int Gem = 0;
 
 	public static ShopNew Base;
+	public static Shop BaseShop;
 
 	public purchase purchaseCenter;
 
@@ -63,8 +64,8 @@ public class UseGem : MonoBehaviour {
 			UPSbtnGem = UIUseGem.transform.Find ("ItemBuy/ButtonGem").GetComponent<UIPlaySound> ();
 		}
 
-		if (lbnInfo && Base) {
-			lbnInfo.text = "Complete Purchase for $ " + Base.GetPrice ().ToShow (false) + " and " + Gem + " Gems ?";
+		if (lbnInfo && (Base || BaseShop)) {
+			lbnInfo.text = "Complete Purchase for $ " + (Base ? Base.GetPrice () : BaseShop.GetPrice ()).ToShow (false) + " and " + Gem + " Gems ?";
 		}
 		
 		if(lbnGem) {
@@ -90,8 +91,9 @@ public class UseGem : MonoBehaviour {
 
 		OpenMeno = false;
 
-		// Closing drops the target, so UsedGem does nothing until SetAll is called again.
+		// Closing drops the targets, so UsedGem does nothing until SetAll is called again.
 		Base = null;
+		BaseShop = null;
 	}
 	public void Open() {
 		UIUseGem.SetActive (true);
@@ -104,15 +106,23 @@ public class UseGem : MonoBehaviour {
 		Base = _g;
 		Gem = _i;
 	}
+	public static void SetAll(Shop _g,int _i) {
+		BaseShop = _g;
+		Gem = _i;
+	}
 
 	/// <summary>
 	/// Upgrades first, then takes the gems. When gems are short, the dialog closes and the purchase
 	/// screen opens.
 	/// </summary>
 	public void UsedGem() {
-		if (Base != null) {
+		if (Base != null || BaseShop != null) {
 			if (MainGame.Gem >= Gem) {
-				Base.UpgradeWithGem ();
+				if (Base != null) {
+					Base.UpgradeWithGem ();
+				} else {
+					BaseShop.UpgradeWithGem ();
+				}
 				MainGame.UseGem (Gem);
 				Closed ();
 			} else {
