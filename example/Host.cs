@@ -65,17 +65,35 @@ public static class Host
 	public static GameObject Find(string path)
 	{
 		if (string.IsNullOrEmpty(path)) return null;
-		Transform found = GameScene.Root ? GameScene.Root.transform.Find(path) : null;
+		Transform found = GameScene.Root ? Walk(GameScene.Root.transform, path) : null;
 		if (found) return found.gameObject;
 		string[] parts = path.Split(new[] { '/' }, 2);
 		foreach (GameObject root in Engine.Roots)
 			if (root.name == parts[0] && root != GameScene.Root)
 			{
 				if (parts.Length == 1) return root;
-				found = root.transform.Find(parts[1]);
+				found = Walk(root.transform, parts[1]);
 				if (found) return found.gameObject;
 			}
 		return null;
+	}
+
+	// Follows path from t one child a segment; a segment NAME#N picks the N-th child of that name.
+	static Transform Walk(Transform t, string path)
+	{
+		foreach (string part in path.Split('/'))
+		{
+			int mark = part.LastIndexOf('#'), n;
+			string name = part;
+			if (mark < 0 || !int.TryParse(part.Substring(mark + 1), out n)) n = 1;
+			else name = part.Substring(0, mark);
+			Transform next = null;
+			foreach (Transform c in t)
+				if (c && c.name == name && --n == 0) { next = c; break; }
+			if (!next) return null;
+			t = next;
+		}
+		return t;
 	}
 
 	public static string Show(GameObject go)

@@ -40,12 +40,13 @@ public class purchase : MonoBehaviour {
         // the effect and the 0.5 s close.
         ConvertItemGemToCash(purchaseItem._purchaseItem.GemConvert);
 
-        // The item is read when the delay fires, so changing the selection before then changes
-        // what is granted.
+        // The item's rewards are read when it is bought, so choosing another item before the delay
+        // fires does not change what is granted.
+        int gem = purchaseItem._purchaseItem.Gem, monay = purchaseItem._purchaseItem.Monay, tap = purchaseItem._purchaseItem.tap;
         DOVirtual.DelayedCall(1.35f, () =>{
-            MainGame.ReciveGem(purchaseItem._purchaseItem.Gem);
-            MainGame.ReciveMonayAm((BigInteger)purchaseItem._purchaseItem.Monay);
-            TapsAction.ReciveTapsLevel(purchaseItem._purchaseItem.tap);
+            MainGame.ReciveGem(gem);
+            MainGame.ReciveMonayAm((BigInteger)monay);
+            TapsAction.ReciveTapsLevel(tap);
         });
 
         // If an item holds several rewards, the last matching check decides the effect, and Closed

@@ -51,6 +51,9 @@ public class ShopWindowJobTests
 		Play.Do("click " + Item + "ButtonBuy");
 		Assert.Equal(90, MainGame.Gem);
 		Assert.Equal(money + 20 * MainGame.PriceGem, MainGame.Monay);
+		Play.Do("click UI/Purchase/Items/GemPack");
+		Play.Do("wait 1.4");
+		Assert.Equal(90, MainGame.Gem);
 		Play.NoScriptThrew();
 	}
 
