@@ -1,4 +1,3 @@
-using ScottGarland;
 using UnityEngine;
 
 /// <summary>
@@ -613,6 +612,13 @@ public static class GameScene
 
 	static readonly string[] modes = { "Food", "Shop", "Factory", "Bank" };
 	static readonly int[] cycleTimes = { 1, 3, 6, 12 };
+	// Each plot's income (Manay), Plot1 to Plot16.
+	static readonly string[] incomes = {
+		"5000000000000000", "105000000000000000", "2205000000000000000", "46305000000000000000",
+		"972405000000000000000", "20420505000000000000000", "428830605000000000000000", "9005442705000000000000000",
+		"189114296805000000000000000", "3971400232905000000000000000", "83399404891005000000000000000", "1751387502711105000000000000000",
+		"36779137556933205000000000000000", "772361888695597305000000000000000", "16219599662607543405000000000000000", "340611592914758411505000000000000000"
+	};
 
 	// Sixteen ShopNew plots, four to an area. Each plot's panel follows its building on the ground.
 	static void BuildPlots(Transform world, Transform plots)
@@ -656,7 +662,7 @@ public static class GameScene
 				shop.Mode = modes[slot - 1];
 				shop.type = modes[slot - 1];
 				shop.time = cycleTimes[slot - 1];
-				shop.Manay = (StartPrice(number) * new BigInteger("1000000000000000")).ToString();
+				shop.Manay = incomes[number - 1];
 			}
 		}
 	}
@@ -680,14 +686,6 @@ public static class GameScene
 		Sprite(main, "Loader", "Loader");
 		Add<AudioSource>(Obj("UpgradeSound", main)).clip = upgradedClip;
 		return plot;
-	}
-
-	/// <summary>ShopNew's own start price: 5 * 21^(NumberClone - 1).</summary>
-	public static BigInteger StartPrice(int number)
-	{
-		BigInteger price = 5;
-		for (int i = 1; i < number; i++) price *= 21;
-		return price;
 	}
 
 	// ---- helpers ----

@@ -32,7 +32,7 @@ public static class Host
 				return Send(arg, go => { FingerGestures.Tap(go); return true; });
 			case "swipe":
 				if (arg != "left" && arg != "right") return "swipe takes left or right";
-				FingerGestures.Swipe(arg == "left" ? FingerGestures.SwipeDirection.Left : FingerGestures.SwipeDirection.Right, null);
+				FingerGestures.Swipe(arg == "left" ? FingerGestures.SwipeDirection.Left : FingerGestures.SwipeDirection.Right);
 				Engine.Frame();
 				return null;
 			case "key":
@@ -60,8 +60,8 @@ public static class Host
 		return null;
 	}
 
-	/// <summary>The object at path from the scene root; an object made at run time with no parent is
-	/// found by its own name first.</summary>
+	/// <summary>The object at path from the scene root; when there is none, an object made at run time
+	/// with no parent, found by its own name.</summary>
 	public static GameObject Find(string path)
 	{
 		if (string.IsNullOrEmpty(path)) return null;

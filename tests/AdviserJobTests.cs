@@ -75,7 +75,6 @@ public class AdviserJobTests
 		AdviserInsert.PlaceInsert[slot].Place = place;
 		AdviserInsert.PlaceInsert[slot].Mode = mode;
 		AdviserInsert.PlaceInsert[slot].Speed = speed;
-		AdviserInsert.PlaceInsert[slot].cash = speed;
 	}
 
 	[Fact]

@@ -6,16 +6,21 @@ public class AreaJobTests
 	static BigInteger PerSecond(int slot) { return new BigInteger(MainGame.MonaySecond[slot]); }
 
 	[Fact]
-	public void Job7_TapsFillAPotOfTheAreasIncomeThatIsPaidEachSecond()
+	public void Job7_TapsFillAPotOfAllTheAreasSlotsWithTheirAdviserBonusThatIsPaidEachSecond()
 	{
 		Play.Load();
+		AdviserInsert.PlaceInsert[0].Place = 1;
+		AdviserInsert.PlaceInsert[0].Mode = "All";
+		AdviserInsert.PlaceInsert[0].tap = 10;
 		Play.Do("click UI/Plots/Plot1/Buy");
-		Play.Do("click UI/Plots/Plot2/Buy");
-		Play.Do("wait 3.5");
-		Assert.False(Play.Find("UI/Taps/Area1").activeSelf);
-		BigInteger income = PerSecond(1) + PerSecond(2);
-		Play.Do("wait 0.6");
+		Play.Do("click UI/Plots/Plot4/Buy");
+		Play.Do("wait 12.5");
+		Assert.Equal("Taps 1X", Play.Text("UI/Taps/Area1"));
+		ShopNew plot1 = Play.Get<ShopNew>("UI/Plots/Plot1"), plot4 = Play.Get<ShopNew>("UI/Plots/Plot4");
+		Assert.True(plot1.TapsPlus > 0);
+		BigInteger income = PerSecond(1) + PerSecond(4) + plot1.TapsPlus + plot4.TapsPlus;
 		Play.Do("click UI/TapButton");
+		Assert.False(Play.Find("UI/Taps/Area1").activeSelf);
 		Play.Do("click UI/TapButton");
 		Assert.Equal(2 * income, PerSecond(0));
 		Play.Do("wait 0.15");
@@ -26,27 +31,6 @@ public class AreaJobTests
 		Assert.Equal("0", MainGame.MonaySecond[0]);
 		Assert.True(MainGame.Monay >= before + 2 * income);
 		Assert.Equal(2, TapsAction.tapsnumber);
-		Play.Do("wait 10");
-		Assert.Equal("Taps 1X", Play.Text("UI/Taps/Area1"));
-		Play.Do("click UI/TapButton");
-		Assert.False(Play.Find("UI/Taps/Area1").activeSelf);
-		Play.NoScriptThrew();
-	}
-
-	[Fact]
-	public void TapsCountAllFourSlotsOfTheAreaInViewWithTheirOwnAdvisersTapBonus()
-	{
-		Play.Load();
-		AdviserInsert.PlaceInsert[0].Place = 1;
-		AdviserInsert.PlaceInsert[0].Mode = "All";
-		AdviserInsert.PlaceInsert[0].tap = 10;
-		Play.Do("click UI/Plots/Plot1/Buy");
-		Play.Do("click UI/Plots/Plot4/Buy");
-		Play.Do("wait 12.5");
-		Play.Do("click UI/TapButton");
-		ShopNew plot1 = Play.Get<ShopNew>("UI/Plots/Plot1"), plot4 = Play.Get<ShopNew>("UI/Plots/Plot4");
-		Assert.True(plot1.TapsPlus > 0);
-		Assert.Equal(PerSecond(1) + PerSecond(4) + plot1.TapsPlus + plot4.TapsPlus, PerSecond(0));
 		Play.NoScriptThrew();
 	}
 

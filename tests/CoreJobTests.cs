@@ -62,6 +62,11 @@ public class CoreJobTests
 		before = MainGame.Monay;
 		Play.Do("wait 3");
 		Assert.Equal(before + 3 * (plot.GetMonay + plot3.GetMonay), MainGame.Monay);
+		Play.Do("tap World/Area1/Lot1");
+		Play.Do("wait 0.5");
+		Assert.Equal(0, plot.time);
+		Assert.Equal(1, Play.Get<UISlider>("UI/SelectBase/UPGradeBur").value);
+		Assert.Equal("$" + plot.GetMonay.ToShow() + " /  Sec", Play.Text("UI/SelectBase/UPGradeBur/LevelBurTop_Exem/Label"));
 		Play.NoScriptThrew();
 	}
 }

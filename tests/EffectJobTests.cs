@@ -36,7 +36,7 @@ public class EffectJobTests
 			Assert.Equal(("Effects", 5), (r.sortingLayerName, r.sortingOrder));
 		float turned = Play.Find("World/Windmill").transform.rotation.eulerAngles.y;
 		Play.Do("wait 3");
-		Assert.Equal(turned + 180, Play.Find("World/Windmill").transform.rotation.eulerAngles.y, 2);
+		Assert.Equal((turned + 180) % 360, Play.Find("World/Windmill").transform.rotation.eulerAngles.y, 2);
 		Assert.Equal(Play.Find("UI/Gems").transform.position.x + 13, Play.Find("World/GemMarker").transform.position.x);
 		Assert.Equal(Play.Find("World/Beyond").transform.position, Play.Find("UI/ComingSoon").transform.position);
 		Play.NoScriptThrew();

@@ -6,13 +6,6 @@ public class GoalJobTests
 	const string Goals = "UI/Achievments/Achievments/";
 	const string Offers = "UI/Bizbot/Bizbot/";
 
-	static void Reopen(string open, string close)
-	{
-		Play.Do("click " + open);
-		Play.Do("click " + close);
-		Play.Do("click " + open);
-	}
-
 	[Fact]
 	public void Job15_AchievementsCountPlotsLevelsTapsAndMoneyAndPayGemsForAMetGoal()
 	{

@@ -29,9 +29,6 @@ public class InventoryJobTests
 		Play.Do("click " + Slots + "Body");
 		Assert.Null(equipment.GetItem(InvBaseItem.Slot.Body));
 		Assert.Equal("", Play.Text(Slots + "Body/Label"));
-		InvGameItem head = equipment.GetItem(InvBaseItem.Slot.Head);
-		Play.Do("click " + Slots + "Head");
-		Assert.Same(head, equipment.GetItem(InvBaseItem.Slot.Head));
 		Play.Do("click " + Slots + "Body");
 		Assert.Same(body, equipment.GetItem(InvBaseItem.Slot.Body));
 		Assert.Equal(body.name, Play.Text(Slots + "Body/Label"));

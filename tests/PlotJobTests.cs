@@ -88,18 +88,6 @@ public class PlotJobTests
 	}
 
 	[Fact]
-	public void TheOneSecondPlotReachesTimeZeroAtLevel25AndShowsAFullBar()
-	{
-		ShopNew plot = BuyAndSelectPlot1();
-		for (int i = 1; i < 25; i++) Play.Do("click " + UpgradeButton);
-		Play.Do("wait 1");
-		Assert.Equal(0, plot.time);
-		Assert.Equal(1, Play.Get<UISlider>(Panel + "UPGradeBur").value);
-		Assert.Equal("$" + plot.GetMonay.ToShow() + " /  Sec", Play.Text(Panel + "UPGradeBur/LevelBurTop_Exem/Label"));
-		Play.NoScriptThrew();
-	}
-
-	[Fact]
 	public void LevelHundredSwapsTheBuildingForTheNextModel()
 	{
 		ShopNew plot = BuyAndSelectPlot1();

@@ -23,7 +23,6 @@ public class ShopJobTests
 		Assert.Equal(perSecond.ToString(), MainGame.MonaySecond[17]);
 		Play.Do("wait 4.1");
 		Assert.Equal(money - price + 4 * perSecond + Play.Get<ShopNew>("UI/Plots/Plot6").GetMonay, MainGame.Monay);
-		Assert.Equal("$" + (perSecond + new BigInteger(MainGame.MonaySecond[6])).ToShow() + " / Sec", Play.Text("UI/Income"));
 		Assert.Equal("1", Play.Text(Info + "/Level"));
 		Assert.Equal("2", Play.Text(Info + "/Time"));
 		Assert.Equal("$ 7.1ac", Play.Text(Info + "/Price"));

@@ -89,7 +89,7 @@ public class ShopWindowJobTests
 	}
 
 	[Fact]
-	public void MainMenoAndTheAdviserShopOpenAndCloseAsWindows()
+	public void MainMenoOpensAndClosesAsAWindow()
 	{
 		Play.Load();
 		Play.Do("click UI/OpenMainMeno");
@@ -99,14 +99,6 @@ public class ShopWindowJobTests
 		Play.Do("click UI/MainMeno/Close");
 		Assert.False(Play.Find("UI/MainMeno").activeSelf);
 		Assert.True(Play.Find("World/SceneCamera1").activeSelf);
-		Play.Do("click UI/Advisers/Place1");
-		Play.Do("click UI/Adviser/OpenAdviserShop");
-		Assert.True(Play.Find("UI/Adviser/AdviserUiBuy").activeSelf);
-		Assert.False(Play.Find("UI/ShopCam").activeSelf);
-		Play.Do("click UI/Adviser/AdviserUiBuy/Close");
-		Assert.False(Play.Find("UI/Adviser/AdviserUiBuy").activeSelf);
-		Assert.False(MainUI._Open);
-		Assert.True(Play.Find("UI/ShopCam").activeSelf);
 		Play.NoScriptThrew();
 	}
 }

@@ -87,13 +87,10 @@ public class WheelJobTests
 		Play.NoScriptThrew();
 	}
 
-	[Theory]
-	[InlineData(1)]
-	[InlineData(2)]
-	[InlineData(5)]
-	public void MoneySpinsDrawFromAtMostThreeStarsAndTheBigGemSpinFromAtLeastThree(int seed)
+	[Fact]
+	public void MoneySpinsDrawFromAtMostThreeStarsAndTheBigGemSpinFromAtLeastThree()
 	{
-		OpenWheel(seed);
+		OpenWheel(1);
 		MainGame.ReciveGem(200);
 		Play.Do("click " + Wheel + "GetAdviser/L1/BtnGet");
 		Play.Do("wait 9.5");

@@ -229,7 +229,7 @@ namespace DG.Tweening
 
 	public static class TweenExtensions
 	{
-		public static void Kill(this Tween t, bool complete = false)
+		public static void Kill(this Tween t)
 		{
 			if (t == null || !t.alive) return;
 			t.killed = true;

@@ -7,7 +7,6 @@ public enum GestureRecognitionState { Started, Ended }
 public class Gesture
 {
 	public GameObject StartSelection;
-	public GameObject Selection;
 	public GestureRecognitionState State = GestureRecognitionState.Ended;
 }
 
@@ -27,12 +26,9 @@ public class FingerGestures
 {
 	public enum SwipeDirection { Right, Left, Up, Down, UpRight, UpLeft, DownRight, DownLeft }
 
-	public static void Tap(GameObject on) { Send("OnTap", new TapGesture { StartSelection = on, Selection = on }); }
+	public static void Tap(GameObject on) { Send("OnTap", new TapGesture { StartSelection = on }); }
 
-	public static void Swipe(SwipeDirection direction, GameObject on)
-	{
-		Send("OnSwipe", new SwipeGesture { StartSelection = on, Selection = on, Direction = direction });
-	}
+	public static void Swipe(SwipeDirection direction) { Send("OnSwipe", new SwipeGesture { Direction = direction }); }
 
 	static void Send(string message, Gesture gesture)
 	{

@@ -20,10 +20,9 @@ public class InvGameItem
 	public enum Quality { Broken, Poor, Worn, Common, Sturdy, Fine, Good, Superior, Rare, Epic, Legendary, Mythic }
 	public Quality quality = Quality.Common;
 	public int itemLevel = 1;
-	public readonly int id;
 	public readonly InvBaseItem baseItem;
 
-	public InvGameItem(int id, InvBaseItem baseItem) { this.id = id; this.baseItem = baseItem; }
+	public InvGameItem(int id, InvBaseItem baseItem) { this.baseItem = baseItem; }
 	public string name { get { return baseItem == null ? null : quality + " " + baseItem.name; } }
 }
 

@@ -12,7 +12,6 @@ namespace ScottGarland
 		BigInteger(System.Numerics.BigInteger n) { value = n; }
 
 		public static implicit operator BigInteger(int n) { return new BigInteger(n); }
-		public static implicit operator BigInteger(long n) { return new BigInteger(n); }
 
 		public static BigInteger operator +(BigInteger a, BigInteger b) { return new BigInteger(a.value + b.value); }
 		public static BigInteger operator -(BigInteger a, BigInteger b) { return new BigInteger(a.value - b.value); }

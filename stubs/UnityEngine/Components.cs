@@ -55,7 +55,7 @@ namespace UnityEngine
 		public bool loop = true;
 		public float duration = 5;
 		public float startLifetime = 5;
-		public float emissionRate = 10;
+		const float emissionRate = 10;
 		readonly List<Particle> particles = new List<Particle>();
 		bool playing;
 		float elapsed, toEmit;

@@ -44,7 +44,6 @@ namespace UnityEngine
 		public int layer;
 		public string tag = "Untagged";
 
-		public GameObject() : this("GameObject") { }
 		public GameObject(string name)
 		{
 			this.name = name;

@@ -42,11 +42,12 @@ namespace UnityEngine
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 	}
 
-	/// <summary>A rotation kept as its Euler angles; nothing here turns vectors.</summary>
+	/// <summary>A rotation kept as its Euler angles, each in 0 to 360; nothing here turns vectors.</summary>
 	public struct Quaternion
 	{
 		public Vector3 eulerAngles;
-		public Quaternion(Vector3 euler) { eulerAngles = euler; }
+		public Quaternion(Vector3 euler) { eulerAngles = new Vector3(Wrap(euler.x), Wrap(euler.y), Wrap(euler.z)); }
+		static float Wrap(float angle) { return (angle % 360 + 360) % 360; }
 		public static Quaternion identity { get { return new Quaternion(Vector3.zero); } }
 	}
 
@@ -60,10 +61,6 @@ namespace UnityEngine
 		public static bool operator !=(Color x, Color y) { return !(x == y); }
 		public override bool Equals(object o) { return o is Color c && this == c; }
 		public override int GetHashCode() { return r.GetHashCode() ^ g.GetHashCode() ^ b.GetHashCode(); }
-		public override string ToString()
-		{
-			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", r, g, b, a);
-		}
 	}
 
 	public static class Random
