@@ -25,6 +25,7 @@ public class AchievmentsItem : MonoBehaviour
     private UISprite _Type;
     private UISprite _ButtonReward;
     private GameObject _btnReward;
+    private bool lastClaimed;
     Shop[] shop;
     ShopNew[] shopnew;
     void Start()
@@ -38,6 +39,7 @@ public class AchievmentsItem : MonoBehaviour
         shop = FindObjectsOfType<Shop>();
         shopnew = FindObjectsOfType<ShopNew>();
         _btnReward.SetActive( false );
+        check();
     }
     /// <summary>
     /// The count is rebuilt from zero on every enable, so it always reflects the current BUY flags
@@ -111,22 +113,26 @@ public class AchievmentsItem : MonoBehaviour
         DOVirtual.DelayedCall( .5f, continueShopping, true );
         DOVirtual.DelayedCall( 1.35f, delegate { MainGame.ReciveGem( Reward ); }, true );
         // The goal grows by 5 only while it is 30 or less, so it stops at 35; e.g. 30 becomes 35,
-        // and after that it never changes again.
+        // and after that it never changes again, so its reward is claimed only once.
         if ( need <= 30 )
         {
             need += 5;
+        }
+        else
+        {
+            lastClaimed = true;
         }
         check();
     }
     static TweenCallback continueShopping = delegate { MainGame.EffectUi = string.Empty; };
 
     /// <summary>
-    /// Shows the claim button only when need is at most Complate; a need of 0 makes it claimable at
-    /// once.
+    /// Shows the claim button only when need is at most Complate and the last goal is not claimed
+    /// yet; a need of 0 makes it claimable at once.
     /// </summary>
     private void check()
     {
-        if ( need <= Complate )
+        if ( need <= Complate && !lastClaimed )
         {
             _btnReward.SetActive( true );
         }

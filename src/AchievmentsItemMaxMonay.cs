@@ -38,6 +38,7 @@ public class AchievmentsItemMaxMonay : MonoBehaviour
         _Complate = transform.Find( "Complate" ).GetComponent<UILabel>();
         _btnReward = transform.Find( "ButAdward" ).gameObject;
         _btnReward.SetActive( false );
+        check();
     }
     private void OnEnable()
     {

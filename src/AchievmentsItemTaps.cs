@@ -31,6 +31,7 @@ public class AchievmentsItemTaps : MonoBehaviour
         _Complate = transform.Find( "Complate" ).GetComponent<UILabel>();
         _btnReward = transform.Find( "ButAdward" ).gameObject;
         _btnReward.SetActive( false );
+        check();
     }
     private void OnEnable()
     {

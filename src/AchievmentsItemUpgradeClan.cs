@@ -36,6 +36,7 @@ public class AchievmentsItemUpgradeClan : MonoBehaviour
         shop = FindObjectsOfType<Shop>();
         shopNew = FindObjectsOfType<ShopNew>();
         _btnReward.SetActive( false );
+        check();
     }
     private void OnEnable()
     {

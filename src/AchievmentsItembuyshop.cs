@@ -23,6 +23,7 @@ public class AchievmentsItembuyshop : MonoBehaviour
     private UISprite _Type;
     private UISprite _ButtonReward;
     private GameObject _btnReward;
+    private bool lastClaimed;
     Shop[] shop;
     ShopNew[] shopNew;
     void Start()
@@ -37,6 +38,7 @@ public class AchievmentsItembuyshop : MonoBehaviour
         shop = FindObjectsOfType<Shop>();
         shopNew = FindObjectsOfType<ShopNew>();
         _btnReward.SetActive( false );
+        check();
     }
     private void OnEnable()
     {
@@ -103,10 +105,14 @@ public class AchievmentsItembuyshop : MonoBehaviour
         DOVirtual.DelayedCall( .5f, continueShopping, true );
         DOVirtual.DelayedCall( 1.35f, delegate { MainGame.ReciveGem( Reward ); }, true );
         // The goal rises by 5 while it is 30 or less, so it ends at 35 or stays at its start value
-        // if that is above 30.
+        // if that is above 30; that last goal's reward is claimed only once.
         if ( need <= 30 )
         {
             need += 5;
+        }
+        else
+        {
+            lastClaimed = true;
         }
         check();
     }
@@ -114,7 +120,7 @@ public class AchievmentsItembuyshop : MonoBehaviour
 
     private void check()
     {
-        if ( need <= Complate )
+        if ( need <= Complate && !lastClaimed )
         {
             _btnReward.SetActive( true );
         }

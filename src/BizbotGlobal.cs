@@ -42,9 +42,10 @@ public class BizbotGlobal : MonoBehaviour
         _Complate = transform.Find("Complate").GetComponent<UILabel>();
         _btnReward = transform.Find("ButAdward").gameObject;
         _btnReward.SetActive(false);
-        // need must be an integer string. OnEnable runs before Start, so the first check shows a
-        // threshold of 1 until this parse runs.
+        // need and _Bizbot must be integer strings. OnEnable runs before Start, so the first check
+        // shows 1 for both until these parses run.
         _Need = new ScottGarland.BigInteger(need);
+        bizbot = new ScottGarland.BigInteger(_Bizbot);
        check();
 
     }
@@ -91,7 +92,6 @@ public class BizbotGlobal : MonoBehaviour
     {
         _btnReward.SetActive(false);
 
-        // The reward is parsed only on claim, so the label shows 1 until the first claim.
         bizbot = new ScottGarland.BigInteger(_Bizbot);
 
         Bizbot.GetGlobalBot(this.bizbot);

@@ -2,8 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Int-based variant. The threshold grows fivefold per claim and also requires the location _Place
-/// to be owned.
+/// The threshold grows fivefold per claim and also requires the location _Place to be owned.
 /// </summary>
 public class bizbotItem : MonoBehaviour {
 
@@ -12,7 +11,7 @@ public class bizbotItem : MonoBehaviour {
 	public int Complate;
 
 	public int _Place = 1;
-	public int need = 1;
+	public ScottGarland.BigInteger need = new ScottGarland.BigInteger(1);
 	public string Type;
 	public string Titel;
 	public string Discription;
@@ -34,8 +33,8 @@ public class bizbotItem : MonoBehaviour {
 
 
     /// <summary>
-    /// Start does not refresh the labels. The first display comes from OnEnable, which runs before
-    /// Start.
+    /// The first display comes from OnEnable, which runs before Start; Start checks again after
+    /// hiding the button, so a goal already met keeps it.
     /// </summary>
     void Start()
 	{
@@ -46,7 +45,7 @@ public class bizbotItem : MonoBehaviour {
 		_Complate = transform.Find("Complate").GetComponent<UILabel>();
 		_btnReward = transform.Find("ButAdward").gameObject;
 		_btnReward.SetActive(false);
-
+		check();
 	}
 
 
@@ -91,8 +90,7 @@ public class bizbotItem : MonoBehaviour {
         // Clears the effect flag half a second later.
         DOVirtual.DelayedCall(0.5f, () => { MainGame.EffectUi = string.Empty; });
 		MainGame.BizGlobal(bizbot);
-		// Plain int multiplication: from 1 it goes 5, 25, 125. The fourteenth claim passes
-		// int.MaxValue and wraps.
+		// From 1 it goes 5, 25, 125, as a BigInteger so that it never wraps.
 		need*=5;
 		check();
 

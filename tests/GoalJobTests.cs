@@ -18,15 +18,12 @@ public class GoalJobTests
 		for (int i = 0; i < 3; i++) Play.Do("click UI/TapButton");
 		Play.Do("wait 1.2");
 		Play.Do("click UI/OpenAchievments");
-		Assert.False(Play.Find(Goals + "Plots/ButAdward").activeSelf);
-		Play.Do("click " + Goals + "Close");
-		Play.Do("click UI/OpenAchievments");
 		Assert.Equal("2/2", Play.Text(Goals + "Plots/Complate"));
 		Assert.Equal("2/1", Play.Text(Goals + "BuyShop/Complate"));
 		Assert.Equal("5/5", Play.Text(Goals + "Levels/Complate"));
 		Assert.Equal("3/3", Play.Text(Goals + "Taps/Complate"));
 		Assert.Equal(MainGame.MaxMonay.ToShow() + "/1.0M", Play.Text(Goals + "Money/Complate"));
-		Assert.True(Play.Find(Goals + "Plots/ButAdward").activeSelf);
+		foreach (string goal in new[] { "Plots", "BuyShop", "Levels", "Taps", "Money" }) Assert.True(Play.Find(Goals + goal + "/ButAdward").activeSelf);
 
 		Play.Do("click " + Goals + "Plots/ButAdward");
 		Assert.False(Play.Find(Goals + "Plots/ButAdward").activeSelf);
@@ -47,7 +44,7 @@ public class GoalJobTests
 	}
 
 	[Fact]
-	public void ThePlotGoalsGrowByFiveOnlyUpToThirtyFive()
+	public void ThePlotGoalsGrowByFiveOnlyUpToThirtyFiveWhoseRewardIsClaimedOnce()
 	{
 		Play.Load();
 		Play.Do("click UI/OpenAchievments");
@@ -55,9 +52,12 @@ public class GoalJobTests
 		AchievmentsItembuyshop shops = Play.Get<AchievmentsItembuyshop>(Goals + "BuyShop");
 		plots.need = 26;
 		shops.need = 31;
+		plots.Complate = shops.Complate = 40;
 		for (int i = 0; i < 3; i++) { plots.GetReward(); shops.GetReward(); }
 		Assert.Equal(31, plots.need);
 		Assert.Equal(31, shops.need);
+		Assert.False(Play.Find(Goals + "Plots/ButAdward").activeSelf);
+		Assert.False(Play.Find(Goals + "BuyShop/ButAdward").activeSelf);
 		Play.Do("wait 2");
 		Play.NoScriptThrew();
 	}
@@ -75,6 +75,8 @@ public class GoalJobTests
 		BigInteger base1 = plot1.GetMonay, base5 = plot5.GetMonay;
 		Play.Do("click UI/OpenBizbot");
 		Assert.Equal("8", Play.Text(Offers + "Titele"));
+		Assert.Equal("2", Play.Text(Offers + "Global2/Reward"));
+		Assert.True(Play.Find(Offers + "Item/ButAdward").activeSelf);
 		Play.Do("click " + Offers + "Close");
 		Play.Do("wait 1");
 		Play.Do("click UI/OpenBizbot");
