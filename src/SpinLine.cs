@@ -115,8 +115,8 @@ public class SpinLine : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Space starts a free spin; the spinning flag blocks a second one while the scroll loop
-        // runs, though not during its one-second lead-in.
+        // Space starts a free spin; the spinning flag blocks a second one from the spin's start to
+        // the end of its scroll loop.
         if (Input.GetKeyDown(KeyCode.Space))
         {
           if (!spinning)
@@ -249,6 +249,8 @@ public class SpinLine : MonoBehaviour {
 	public void Closed() {
 		gameObject.SetActive (false);
 		Adviser.AdviserOpen = false;
+		// Deactivating ends a running spin, so the wheel is free to spin again.
+		spinning = false;
 
 		WindowsAdviser.SetActive (false);
 		ButtonDown.SetActive (false);
@@ -349,6 +351,7 @@ public class SpinLine : MonoBehaviour {
     /// </summary>
     IEnumerator SpinTheWheel(float time)
     {
+		spinning = true;
 		spin.transform.localPosition = new Vector3(StartmoveY, 0, 0);
 
 		foreach(RandomSpine _i in randomspineStarter){

@@ -36,6 +36,9 @@ public class WheelJobTests
 		Assert.Equal(name, Won().NameSprite);
 		Assert.Equal(new[] { 1, 2, 1 }, new[] { Won().Level, Won()._SubLevel, Won().GetLevel });
 		Assert.Equal("1/2", Play.Text(Wheel + "WindowAdviser/InfoAdviser/LoadLevel/Label"));
+		Adviser adviser = Play.Get<Adviser>("UI/Adviser");
+		Assert.Single(adviser.AdviserUpgrade.GetInvocationList());
+		Assert.Single(adviser.AdviserLast.GetInvocationList());
 
 		Play.Do("wait 1");
 		Play.Do("click " + Wheel + "ButtonDown/ReSpine");
