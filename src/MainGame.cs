@@ -54,6 +54,11 @@ public class MainGame : MonoBehaviour {
 
 
 	void Start () {
+		// A second MainGame goes before it can reset the shared statics.
+		if(Control != null && Control != this) {
+			Destroy(gameObject);
+			return;
+		}
 		// Init Monay
 		for(int k = 0; k < MonaySecond.Length; k++) {
 			MonaySecond[k] 	= "0";

@@ -34,12 +34,12 @@ public class MainUI : MonoBehaviour {
 		MSecend 		= 0;
 		MSecendPlus 	= 0;
 		// "0" slots are skipped to avoid parsing them.
-		for(int i = 0; i < MainGame.MonaySecond.Length - 1; i++) {
+		for(int i = 0; i < MainGame.MonaySecond.Length; i++) {
 			if(MainGame.MonaySecond[i] != "0") {
 				MSecend = MSecend + new BigInteger(MainGame.MonaySecond[i]);
 			}
 		}
-		for(int i = 0; i < MainGame.MonaySecondPlus.Length - 1; i++) {
+		for(int i = 0; i < MainGame.MonaySecondPlus.Length; i++) {
 			if(MainGame.MonaySecondPlus[i] != "0") {
 				MSecendPlus = MSecendPlus + new BigInteger(MainGame.MonaySecondPlus[i]);
 			}

@@ -746,7 +746,7 @@ public class Shop : MonoBehaviour
     #endregion
     public void buy()
     {
-        if (MainGame.Monay > _bigprice )
+        if (MainGame.Monay > _bigprice && MainGame.place[place])
         {
             if (txt == null)
             {
@@ -774,15 +774,19 @@ public class Shop : MonoBehaviour
             VuleProgressBarLevel = 0.04f;
            // Drives ProgestVlue from 0 to 1 over `time` seconds, looping forever. Each completed
            // loop calls reset, which pays out. Progress() later rescales its speed through
-           // timeScale.
+           // timeScale. A repeat call replaces the running timer.
+           if (Progest != null)
+           {
+               Progest.Kill();
+           }
            Progest = DOTween.To(() => ProgestVlue, x => ProgestVlue = x, 1, time).SetEase(Ease.Linear).SetLoops(-1).OnStepComplete(reset);
             Progress();
             BoxCollider.enabled = true;
             GetPrice();
             if(MainGame.Control != null)
             {
-        // Subscribes to the controller's money event. This method has no matching unsubscribe, so
-        // each call to buy adds another handler.
+        // Subscribes to the controller's money event, once however often buy is called.
+        MainGame.Control.getMonay -= Getmonay;
         MainGame.Control.getMonay += Getmonay;
             }
            
@@ -886,11 +890,10 @@ public class Shop : MonoBehaviour
         // A zero txt.time would make this a division by zero. In that case the bar is held full.
         if (txt.time != 0)
         {
-            // Stretches or shrinks the looping payout tween without rebuilding it. The tween was
-            // made with a duration of `time`, so a timeScale of time / txt.time makes one loop
-            // last txt.time seconds. With time 60 and txt.time 30 the scale is 2, so a cycle lasts
-            // 30 seconds.
-            Progest.timeScale = (float)time / (float)txt.time;
+            // Stretches or shrinks the looping payout tween without rebuilding it. A timeScale of
+            // the tween's own duration / txt.time makes one loop last txt.time seconds. With a
+            // duration of 60 and txt.time 30 the scale is 2, so a cycle lasts 30 seconds.
+            Progest.timeScale = Progest.Duration(false) / (float)txt.time;
         }
         else
         {

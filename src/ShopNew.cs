@@ -340,11 +340,15 @@ public class ShopNew : MonoBehaviour {
 			VuleProgressBarLevel = 0.04f;
 			// Loops forever; each completed cycle of _startTime seconds calls reset, which pays
 			// out once. The speed from advisers is applied later through timeScale, not by
-			// changing this duration.
+			// changing this duration. A repeat call replaces the running timer.
+			if (Progest != null) {
+				TweenExtensions.Kill (Progest);
+			}
 			Progest = DOTween.To (() => ProgestVlue, x => ProgestVlue = x, 1, _startTime).SetEase (Ease.Linear).SetLoops (-1, LoopType.Restart).OnStepComplete (reset);
 			ChangeAdviser ();
 			if (MainGame.Control != null) {
-				// Subscribes to the game control's payout event. Each call adds another handler.
+				// Subscribes to the game control's payout event, once however often buy is called.
+				MainGame.Control.getMonay -= Getmonay;
 				MainGame.Control.getMonay += Getmonay;
 			}
 			ObjCamera.gameObject.SetActive (true);

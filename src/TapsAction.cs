@@ -198,9 +198,7 @@ public class TapsAction : MonoBehaviour
 		// "0" after paying out.
 		MainGame.MonaySecond [0] = TapsRiche.ToString ();
 
-        // End is queued twice for the same tap.
         DOVirtual.DelayedCall(0.1f, End);
-		DOVirtual.DelayedCall(0.1f, End);
 
     }
 

@@ -52,4 +52,23 @@ public class ShopJobTests
 		Assert.False(Play.Find("UI/UseGem/Window").activeSelf);
 		Play.NoScriptThrew();
 	}
+
+	[Fact]
+	public void TheTimeCutAtLevel25LastsThroughTheLaterUpgrades()
+	{
+		Play.Load();
+		Shop shop = Play.Get<Shop>("UI/Shop");
+		shop.time = 20;
+		Play.Do("click UI/BuyArea2");
+		Play.Do("click UI/Plots/Plot6/Buy");
+		Play.Do("wait 3.5");
+		Play.Do("click UI/Shop/Buy");
+		for (int level = 1; level < 25; level++) shop.UpgradeWithGem();
+		Play.Do("wait 0.1");
+		shop.UpgradeWithGem();
+		float before = shop.ProgestVlue;
+		Play.Do("wait 1");
+		Assert.Equal(0.2, (shop.ProgestVlue - before + 1) % 1, 2);
+		Play.NoScriptThrew();
+	}
 }

@@ -236,6 +236,7 @@ namespace DG.Tweening
 			(t as Sequence)?.KillItems();
 		}
 		public static bool IsPlaying(this Tween t) { return t != null && t.alive; }
+		public static float Duration(this Tween t, bool includeLoops) { return includeLoops ? t.duration * t.loops : t.duration; }
 	}
 
 	public static class ShortcutExtensions
