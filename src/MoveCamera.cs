@@ -200,7 +200,7 @@ public class MoveCamera : MonoBehaviour {
 					transform.DOMove(p1.position,1f);
 					CamPos = "Pos1";
 					Sal();
-				} else {
+				} else if( GetSwipeDirection(gesture.Direction) == "Left" ) {
 					transform.DOMove(p3.position,1f);
 					CamPos = "Pos3";
 					Sal();
@@ -212,7 +212,7 @@ public class MoveCamera : MonoBehaviour {
 					transform.DOMove(p2.position,1f);
 					CamPos = "Pos2";
 					Sal();
-				} else {
+				} else if( GetSwipeDirection(gesture.Direction) == "Left" ) {
 					transform.DOMove(p4.position,1f);
 					CamPos = "Pos4";
 					Sal();
@@ -223,7 +223,7 @@ public class MoveCamera : MonoBehaviour {
 					transform.DOMove(p3.position,1f);
 					CamPos = "Pos3";
 					Sal();
-				} else {
+				} else if( GetSwipeDirection(gesture.Direction) == "Left" ) {
 					// A forward swipe from Pos4 is ignored until place[4] is unlocked.
 					if(MainGame.place[4]) {
 						transform.DOMove(pEnd.position,1f);

@@ -95,7 +95,7 @@ public class TapsAction : MonoBehaviour
     public void Display(Vector3 pos)
     {
         gameObject.SetActive(true);
-        Vector3 pos3d = Camera.main.ScreenToWorldPoint(pos);
+        Vector3 pos3d = CameraMain.ScreenToWorldPoint(pos);
         // Keeps the reward end point in step with the UI element's screen position; the offsets
         // put it on the 3D plane at height 1.
         EndPOint.transform.position = new Vector3(pos3d.x + 13, 1, pos3d.z - 7.8f);

@@ -140,8 +140,8 @@ public class UiEffect : MonoBehaviour
 
     /// <summary>
     /// Velocity depends on how much of each particle's lifetime is used. The first 1/6 goes
-    /// straight to target1, the next 1/3 curves toward target2, the next 5/12 curves toward
-    /// target3, and the last 1/12 goes straight along target2 to target3.
+    /// straight to target1, the next 1/3 curves toward target2, the next 1/3 curves toward
+    /// target3, and the last 1/6 goes straight along target2 to target3.
     /// </summary>
     private void Trail()
     {
@@ -163,7 +163,7 @@ public class UiEffect : MonoBehaviour
         {
 
 
-            if (particles[i].remainingLifetime < particles[i].startLifetime / 12)
+            if (particles[i].remainingLifetime < particles[i].startLifetime / 6)
             {
                 particles[i].velocity = (time / particles[i].startLifetime) * Pre1;
             }

@@ -22,7 +22,7 @@ public class UiPosition : MonoBehaviour
     /// </summary>
     public void Display(Vector3 pos)
     {
-        Vector3 pos3d = Camera.main.ScreenToWorldPoint(pos);
+        Vector3 pos3d = CameraMain.ScreenToWorldPoint(pos);
         gameObject.transform.position = new Vector3(pos3d.x + 13, 1, pos3d.z);
 
     }

@@ -96,11 +96,10 @@ public class follower3Pos: MonoBehaviour {
 		Vector3 vector3 = target3.position - target2.position;
 
 		for (int i = 0; i < particles; i++) {
-			if (parts [i].remainingLifetime < parts [i].startLifetime / 12) {
+			if (parts [i].remainingLifetime < parts [i].startLifetime / 6) {
 				parts [i].velocity = (time / parts [i].startLifetime) * vector3;
 			} else if (parts [i].remainingLifetime < (3f * parts [i].startLifetime / 6)) {
-				// t is 0 at r = L/2 and would reach 1 at r = L/6, but this branch carries on down
-				// to r = L/12, so t ends near 1.25.
+				// t is 0 at r = L/2 and 1 at r = L/6, bending from the second leg toward the third.
 				float t = ((parts [i].startLifetime / 3f) - (parts [i].remainingLifetime - parts [i].startLifetime / 6)) / (parts [i].startLifetime / 3f);
 				parts [i].velocity = (time / parts [i].startLifetime) * Bezier (vector2, vector3, t);
 			} else if (parts [i].remainingLifetime < (5f * parts [i].startLifetime / 6)) {

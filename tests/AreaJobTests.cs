@@ -51,6 +51,9 @@ public class AreaJobTests
 		Assert.Equal(1, MoveCamera.Place);
 		Play.Do("swipe left");
 		Play.Do("swipe left");
+		FingerGestures.Swipe(FingerGestures.SwipeDirection.Up);
+		UnityEngine.Engine.Frame();
+		Assert.Equal("Pos3", MoveCamera.CamPos);
 		Play.Do("click UI/Right");
 		Play.Do("click UI/Right");
 		Play.Do("wait 1");
