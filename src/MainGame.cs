@@ -87,8 +87,6 @@ public class MainGame : MonoBehaviour {
 		if(Control == null) {
 			DontDestroyOnLoad(gameObject);
 			Control = GetComponent<MainGame>();	
-		} else if(Control != this) {
-			Destroy(gameObject);
 		}
 		// --- Awake Main Point ---
 
