@@ -925,7 +925,7 @@ public class Shop : MonoBehaviour
         // Profitbooster.ProfitX2 multiplies the amount credited and the amount in the floating
         // label, so the two always match.
         MainGame.ReciveMonay(GetMonay*Profitbooster.ProfitX2);
-        GameObject Conter = Instantiate(GConter, transform) as GameObject;
+        GameObject Conter = Instantiate(GConter, transform);
         Conter.GetComponent<UILabel>().text = "$ " + (GetMonay * Profitbooster.ProfitX2).ToShow();
         // Tweens a dummy float only to time the removal of the floating label after 0.8 seconds.
         DOTween.To(() => endup, x => endup = x, -60, 0.8f).OnComplete(() =>

@@ -159,9 +159,9 @@ public class ShopNew : MonoBehaviour {
 		GStartScale = GBase.transform.localScale.x;
 		if (!BUY) {
 			if (builder < 5) {
-				Gibase = (GameObject)Instantiate (GbaseUpdate [builder], GBase.transform.position + new Vector3 (0, 0.05f, 0), GBase.transform.rotation);
+				Gibase = Instantiate (GbaseUpdate [builder], GBase.transform.position + new Vector3 (0, 0.05f, 0), GBase.transform.rotation);
 				if (GAdd_on [builder]) {
-					GAdds = (GameObject)Instantiate (GAdd_on [builder], GBase.transform.position + new Vector3 (0f, 0.05f, 0f), GBase.transform.rotation);
+					GAdds = Instantiate (GAdd_on [builder], GBase.transform.position + new Vector3 (0f, 0.05f, 0f), GBase.transform.rotation);
 				}
 				if (Gibase.transform.Find ("LOC")) {
 					ObjCamera.transform.position = Gibase.transform.Find ("LOC").position;
@@ -170,9 +170,9 @@ public class ShopNew : MonoBehaviour {
 				ChangeLayersRecursively (Gibase.transform, "Home");
 					builder++;
 			} else {
-				Gibase = (GameObject)Instantiate (GbaseUpdate [5], GBase.transform.position, GBase.transform.rotation);
+				Gibase = Instantiate (GbaseUpdate [5], GBase.transform.position, GBase.transform.rotation);
 				if (GAdd_on [builder]) {
-					GAdds = (GameObject)Instantiate (GAdd_on [builder], GBase.transform.position + new Vector3 (0f, 0.05f, 0f), GBase.transform.rotation);
+					GAdds = Instantiate (GAdd_on [builder], GBase.transform.position + new Vector3 (0f, 0.05f, 0f), GBase.transform.rotation);
 				}
 				ChangeLayersRecursively (Gibase.transform, "Home");
 				if (Gibase.transform.Find ("LOC")) {
@@ -312,8 +312,8 @@ public class ShopNew : MonoBehaviour {
 		// Handles plots whose cycle time is below one second. The looping tween is killed and the
 		// payout is made straight away.
 		if (_Stage.time < 1) {
-			if (TweenExtensions.IsPlaying (Progest)) {
-				TweenExtensions.Kill (Progest);
+			if (Progest.IsPlaying ()) {
+				Progest.Kill ();
 				ProgestVlue = 1f;
 			}
 			reset ();
@@ -342,7 +342,7 @@ public class ShopNew : MonoBehaviour {
 			// out once. The speed from advisers is applied later through timeScale, not by
 			// changing this duration. A repeat call replaces the running timer.
 			if (Progest != null) {
-				TweenExtensions.Kill (Progest);
+				Progest.Kill ();
 			}
 			Progest = DOTween.To (() => ProgestVlue, x => ProgestVlue = x, 1, _startTime).SetEase (Ease.Linear).SetLoops (-1, LoopType.Restart).OnStepComplete (reset);
 			ChangeAdviser ();
@@ -400,18 +400,18 @@ public class ShopNew : MonoBehaviour {
 					// The first five rebuilds step through GbaseUpdate by builder. After that, the
 					// model at index 5 is used for every later rebuild.
 					if (builder < 5) {
-						Gibase = (GameObject)Instantiate (GbaseUpdate [builder], GBase.transform.position, GBase.transform.rotation);
+						Gibase = Instantiate (GbaseUpdate [builder], GBase.transform.position, GBase.transform.rotation);
 						if (GAdd_on [builder]) {
-							GAdds = (GameObject)Instantiate (GAdd_on [builder], GBase.transform.position + new Vector3 (0f, 0.05f, 0f), GBase.transform.rotation);
+							GAdds = Instantiate (GAdd_on [builder], GBase.transform.position + new Vector3 (0f, 0.05f, 0f), GBase.transform.rotation);
 						}
 						ChangeLayersRecursively (Gibase.transform, "Home");
 						ObjCamera.transform.position = Gibase.transform.Find ("LOC").position;
 						ObjCamera.transform.rotation = Gibase.transform.Find ("LOC").rotation;
 						builder++;
 					} else {
-						Gibase = (GameObject)Instantiate (GbaseUpdate [5], GBase.transform.position, GBase.transform.rotation);
+						Gibase = Instantiate (GbaseUpdate [5], GBase.transform.position, GBase.transform.rotation);
 						if (GAdd_on [builder]) {
-							GAdds = (GameObject)Instantiate (GAdd_on [builder], GBase.transform.position + new Vector3 (0f, 0.05f, 0f), GBase.transform.rotation);
+							GAdds = Instantiate (GAdd_on [builder], GBase.transform.position + new Vector3 (0f, 0.05f, 0f), GBase.transform.rotation);
 						}
 						ChangeLayersRecursively (Gibase.transform, "Home");
 						ObjCamera.transform.position = Gibase.transform.Find ("LOC").position;
@@ -478,7 +478,7 @@ public class ShopNew : MonoBehaviour {
 			// Game total and place total receive the same amount so the two stay in step.
 			MainGame.ReciveMonay (GetMonay* Profitbooster.ProfitX2 + _monayPlus);
 			MainGame.ReciveMonayPlace (place, GetMonay* Profitbooster.ProfitX2 + _monayPlus);
-			GameObject Conter = (GameObject)Instantiate(GConter,transform);
+			GameObject Conter = Instantiate(GConter,transform);
 		Conter.GetComponent<UILabel> ().text = "$ " + ((GetMonay * Profitbooster.ProfitX2) + _monayPlus).ToShow(false) ;
 		// The tween on endup only times the floating label; the label is removed after 0.8
 		// seconds.
@@ -579,7 +579,7 @@ public class ShopNew : MonoBehaviour {
 		if (_Stage.Price <= MainGame.Monay) {
 			_Stage.Upgrade ();
 			Progress ();
-			GameObject _UPLEG = (GameObject)Instantiate (_G, GBase.transform.position , GBase.transform.rotation);
+			GameObject _UPLEG = Instantiate (_G, GBase.transform.position , GBase.transform.rotation);
 			_UPLEG.transform.DOLocalMoveY(0.5f, 0.2f).OnComplete (() => {
 				Destroy(_UPLEG);
 			});
