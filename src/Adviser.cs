@@ -86,12 +86,11 @@ public class Adviser : MonoBehaviour
     /// Adds or levels an adviser. Each owned adviser moves through tiers (GetLevel) of _SubLevel
     /// steps each: 2, then 3, 5 and 10.
     /// </summary>
-    public void AddAdviser( AdviserInfo _Item )
+    public void AddAdviser( AdviserInfo Item )
     {
         bool havee = false;
         MainGame.AdviserHave = _AdviserHave.GetComponentsInChildren<AdviserItem>();
         AdviserItem Adviser;
-        AdviserInfo Item = _Item;
         foreach ( AdviserItem Target in MainGame.AdviserHave )
         {
             if ( Target.NameSprite == Item.NameSprite )
@@ -153,7 +152,7 @@ public class Adviser : MonoBehaviour
             Adviser.Mode = Item.Mode;
             Adviser.Info = Item.Info;
             Adviser.NameSprite = Item.NameSprite;
-            _Go.transform.Find( "UISprite" ).GetComponent<UISprite>().spriteName = _Item.GetComponent<UISprite>().spriteName;
+            _Go.transform.Find( "UISprite" ).GetComponent<UISprite>().spriteName = Item.GetComponent<UISprite>().spriteName;
         }
         // Runs after both branches, so listeners update for new advisers as well as levelled ones.
         AdviserUpgrade();

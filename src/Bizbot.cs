@@ -30,9 +30,8 @@ public class Bizbot : MonoBehaviour {
 		{
 			_Bizmenu = transform.Find("Bizbot").gameObject;
 		}
-		BigInteger sum = new BigInteger (0);
 
-		sum = MainGame.BizbonGlobal;
+		BigInteger sum = MainGame.BizbonGlobal;
 
 		foreach (string str in MainGame.BizbonPlace) {
 			sum += new BigInteger (str);

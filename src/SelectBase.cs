@@ -126,10 +126,9 @@ public class SelectBase : MonoBehaviour
 	        Lbl_UPGradeBur.text = _base.TString.ToString();
 	        Sld_LevelBurTop.value = _base.VuleProgressBarLevel;
 	        UpSpeed.SetActive(_base.ShowSpeedUP);
-	        var tz = System.TimeSpan.FromSeconds(0);
 
 	        // When no time is left, the upgrade bar shows as full instead of showing ProgestVlue.
-	        if (_base.TString == tz)
+	        if (_base.TString == System.TimeSpan.Zero)
 	        {
 	            Sld_UPGradeBur.value = 1;
 	        }

@@ -893,7 +893,7 @@ public class Shop : MonoBehaviour
             // Stretches or shrinks the looping payout tween without rebuilding it. A timeScale of
             // the tween's own duration / txt.time makes one loop last txt.time seconds. With a
             // duration of 60 and txt.time 30 the scale is 2, so a cycle lasts 30 seconds.
-            Progest.timeScale = Progest.Duration(false) / (float)txt.time;
+            Progest.timeScale = Progest.Duration(false) / txt.time;
         }
         else
         {
@@ -1111,7 +1111,6 @@ public class Shop : MonoBehaviour
     {
         int cost = 0;
         BigInteger newPrice = new BigInteger(0);
-        float PlaceSo = 0;
         if (AdviserInsert.PlaceInsert[0].Mode == Mode || AdviserInsert.PlaceInsert[0].Mode == "All")
         {
             if (AdviserInsert.PlaceInsert[0].Place == place)
@@ -1135,7 +1134,6 @@ public class Shop : MonoBehaviour
                 cost += AdviserInsert.PlaceInsert[2].cost;
             }
         }
-        PlaceSo = cost / 100f;
       if (cost <80)
         {
             // Adviser cost is a percent discount on txt.price, capped at 80. With price 1000 and

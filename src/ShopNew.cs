@@ -444,13 +444,13 @@ public class ShopNew : MonoBehaviour {
 		float scaleSpeed = 0;
 		float scaleTime = 0;
 		if (_speed > _Stage.time) {
-			scaleSpeed = ((float)_speed / (float)_Stage.time) - 1;
+			scaleSpeed = ((float)_speed / _Stage.time) - 1;
 		} else {
-			scaleSpeed = 1 - ((float)_speed / (float)_Stage.time);
+			scaleSpeed = 1 - ((float)_speed / _Stage.time);
 		}
 		// Worked example: _startTime 10 and _Stage.time 10 with _speed 8 give scaleSpeed 1 - 0.8 =
 		// 0.2 and scaleTime 1, so 1.2. Equal time and speed return scaleTime alone.
-		scaleTime = (float)_startTime / (float)_Stage.time;
+		scaleTime = (float)_startTime / _Stage.time;
 		if (_Stage.time != _speed) {
 			return scaleTime + scaleSpeed;
 		} else {
@@ -626,7 +626,6 @@ public class ShopNew : MonoBehaviour {
 	public BigInteger GetPrice(){
 		int price = 0;
 		BigInteger lastprice = new BigInteger (0);
-		float dis = 0;
 		if (AdviserInsert.PlaceInsert [0].Mode == Mode || AdviserInsert.PlaceInsert [0].Mode == "All") {
 			if (AdviserInsert.PlaceInsert [0].Place == place) {
 				price += AdviserInsert.PlaceInsert [0].cost;
@@ -643,7 +642,6 @@ public class ShopNew : MonoBehaviour {
 			}
 
 		} 
-		dis = (float)price / 100f;
 		if (BUY) {
 			if (_Stage.price > 0) {
 				if (price < 80) {

@@ -367,7 +367,6 @@ public class SpinLine : MonoBehaviour {
        
 		spinning = true;
         float timer = 0;
-        float startAngle = StartmoveY;
 		float end = EndmoveY - StartmoveY;
         // A curve is picked at random each spin, so the stopping point changes from spin to spin.
         int animationCurveNumber = Random.Range(0, animationCurves.Count);

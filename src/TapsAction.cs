@@ -280,9 +280,8 @@ public class TapsAction : MonoBehaviour
 	/// itself only drives endup.
 	/// </summary>
 	void reset(){
-		Transform Public = TsCros;
 
-		GameObject Conter = GameObject.Instantiate (GConter,Public);
+		GameObject Conter = GameObject.Instantiate (GConter,TsCros);
 		Conter.GetComponent<UILabel> ().text = "$ " + (TapsRiche/10).ToShow (false);
 
 		DOTween.To (() => endup, (x) => endup = x, -60f, 0.8f).OnComplete (()=>{

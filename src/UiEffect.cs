@@ -203,9 +203,8 @@ public class UiEffect : MonoBehaviour
     {
         
         Vector3 P1 = (P0 + P2) / 2;
-        Vector3 B = (1 - t) * ((1 - t) * P0 + t * P1) + t * ((1 - t) * P1 + t * P2);
+        return (1 - t) * ((1 - t) * P0 + t * P1) + t * ((1 - t) * P1 + t * P2);
 
-        return B;
 
     }
 

@@ -119,8 +119,7 @@ public class follower3Pos: MonoBehaviour {
 	{
 		
 		Vector3 m = (P0 + P2) / 2f;
-        Vector3 B = (1 - t) * ((1 - t) * P0 + t * m) + t * ((1 - t) * m + t * P2);
+        return (1 - t) * ((1 - t) * P0 + t * m) + t * ((1 - t) * m + t * P2);
 
-        return B;
 	}
 }

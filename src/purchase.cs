@@ -45,7 +45,7 @@ public class purchase : MonoBehaviour {
         int gem = purchaseItem._purchaseItem.Gem, monay = purchaseItem._purchaseItem.Monay, tap = purchaseItem._purchaseItem.tap;
         DOVirtual.DelayedCall(1.35f, () =>{
             MainGame.ReciveGem(gem);
-            MainGame.ReciveMonayAm((BigInteger)monay);
+            MainGame.ReciveMonayAm(monay);
             TapsAction.ReciveTapsLevel(tap);
         });
 
@@ -97,7 +97,7 @@ public class purchase : MonoBehaviour {
         // BigInteger conversion. With zero, no gems are used and no cash is added.
         int d = _I * MainGame.PriceGem;
         MainGame.UseGem(_I);
-        MainGame.ReciveMonay((BigInteger)d);
+        MainGame.ReciveMonay(d);
         
     }
 }

@@ -163,7 +163,7 @@ public class windowsAdviserInfo : MonoBehaviour {
 
                         // With Level 3 and SubLevel 4, for instance, the bar reaches 0.75; a
                         // SubLevel of 0 gives infinity or NaN.
-                        float _sliderValue = (float)i.Level / (float)i._SubLevel;
+                        float _sliderValue = (float)i.Level / i._SubLevel;
                         DOTween.To(() => Slider.value, x => Slider.value = x, _sliderValue, 1f).OnComplete(() =>
                         {
                             Labal.text = "Level " + i.GetLevel;
@@ -186,7 +186,7 @@ public class windowsAdviserInfo : MonoBehaviour {
                         {
                             Level.text = i.Level + " / " + i._SubLevel;
                             Slider.value = 0;
-                            _sliderValue = (float)i.Level / (float)i._SubLevel;
+                            _sliderValue = (float)i.Level / i._SubLevel;
                             DOTween.To(() => Slider.value, x => Slider.value = x, _sliderValue, 1f).OnComplete(() =>
                             {
                                 Labal.text = "Level " + i.GetLevel;
@@ -205,7 +205,7 @@ public class windowsAdviserInfo : MonoBehaviour {
     /// </summary>
     void Last(int _level , int _Sublevel, int _GetLevel)
     {
-       float   _sliderValue = (float)_level / (float)_Sublevel;
+       float   _sliderValue = (float)_level / _Sublevel;
         level = _level;
         sublevel = _Sublevel;
         getlevel = _GetLevel;
