@@ -64,17 +64,17 @@ public class MainGame : MonoBehaviour {
 			MonaySecond[k] 	= "0";
 		}
 		// Init BizbotShow
-		for(int kk = 0; kk < MonaySecondPlus.Length; kk++) {
-			MonaySecondPlus[kk] 	= "0";
+		for(int k = 0; k < MonaySecondPlus.Length; k++) {
+			MonaySecondPlus[k] 	= "0";
 		}
 		// Init MaxMonay
-		for(int kkk = 0; kkk < MaxMonayPlace.Length; kkk++) {
-			MaxMonayPlace[kkk] 	= "0";
+		for(int k = 0; k < MaxMonayPlace.Length; k++) {
+			MaxMonayPlace[k] 	= "0";
 		}
 		// Init Bizbot place
-		for(int kkkk = 0; kkkk < BizbonPlace.Length; kkkk++) {
+		for(int k = 0; k < BizbonPlace.Length; k++) {
 			// Per-place slots start at "1", while the money slots above start at "0".
-			BizbonPlace[kkkk] 	= "1";
+			BizbonPlace[k] 	= "1";
 		}
 		// Init Land
 		place[1] = true;
@@ -99,18 +99,18 @@ public class MainGame : MonoBehaviour {
 	/// by then, because invoking a null delegate throws.
 	/// </summary>
 	void get () {
-		bool _sal = false;
+		bool anyBought = false;
 		foreach(Shop shop in AllShop) {
 			if(shop.BUY) {
-				_sal = true;
+				anyBought = true;
 			}
 		}
 		foreach(ShopNew shop in AllShopNew) {
 			if(shop.BUY) {
-				_sal = true;
+				anyBought = true;
 			}
 		}
-		if(_sal) {
+		if(anyBought) {
 			getMonay();
 		}
 	}

@@ -191,7 +191,7 @@ public class MoveCamera : MonoBehaviour {
 				if( GetSwipeDirection(gesture.Direction) == "Left" ) {
 					transform.DOMove(p2.position,1f);
 					CamPos = "Pos2";
-					Sal();
+					ClearSelection();
 				}
 				break;
 			// Pos 2 ==============================
@@ -199,11 +199,11 @@ public class MoveCamera : MonoBehaviour {
 				if( GetSwipeDirection(gesture.Direction) == "Right" ) {
 					transform.DOMove(p1.position,1f);
 					CamPos = "Pos1";
-					Sal();
+					ClearSelection();
 				} else if( GetSwipeDirection(gesture.Direction) == "Left" ) {
 					transform.DOMove(p3.position,1f);
 					CamPos = "Pos3";
-					Sal();
+					ClearSelection();
 				}
 				break;
 			// Pos 3 =============================
@@ -211,24 +211,24 @@ public class MoveCamera : MonoBehaviour {
 				if( GetSwipeDirection(gesture.Direction) == "Right" ) {
 					transform.DOMove(p2.position,1f);
 					CamPos = "Pos2";
-					Sal();
+					ClearSelection();
 				} else if( GetSwipeDirection(gesture.Direction) == "Left" ) {
 					transform.DOMove(p4.position,1f);
 					CamPos = "Pos4";
-					Sal();
+					ClearSelection();
 				}
 				break;
 			case "Pos4":
 				if( GetSwipeDirection(gesture.Direction) == "Right" ) {
 					transform.DOMove(p3.position,1f);
 					CamPos = "Pos3";
-					Sal();
+					ClearSelection();
 				} else if( GetSwipeDirection(gesture.Direction) == "Left" ) {
 					// A forward swipe from Pos4 is ignored until place[4] is unlocked.
 					if(MainGame.place[4]) {
 						transform.DOMove(pEnd.position,1f);
 						CamPos = "Pos5";
-						Sal();
+						ClearSelection();
 					}
 				}
 				break;
@@ -236,7 +236,7 @@ public class MoveCamera : MonoBehaviour {
 				if( GetSwipeDirection(gesture.Direction) == "Right" ) {
 					transform.DOMove(p4.position,1f);
 					CamPos = "Pos4";
-					Sal();
+					ClearSelection();
 				} else {
 				}
 				break;
@@ -244,7 +244,7 @@ public class MoveCamera : MonoBehaviour {
 				if( GetSwipeDirection(gesture.Direction) == "Left") {
 					transform.DOMove(p2.position,1f);
 					CamPos = "Pos2";
-					Sal();
+					ClearSelection();
 				}
 				break;
 		}
@@ -270,7 +270,7 @@ public class MoveCamera : MonoBehaviour {
 	/// <summary>
 	/// Called after each move to clear the current base selection.
 	/// </summary>
-	private void Sal() {
+	private void ClearSelection() {
 		MainGame.EffectUi = string.Empty;
 		SelectBase._base = null;
 	}

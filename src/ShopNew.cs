@@ -624,32 +624,32 @@ public class ShopNew : MonoBehaviour {
 	}
 
 	public BigInteger GetPrice(){
-		int price = 0;
+		int cost = 0;
 		BigInteger lastprice = new BigInteger (0);
 		if (AdviserInsert.PlaceInsert [0].Mode == Mode || AdviserInsert.PlaceInsert [0].Mode == "All") {
 			if (AdviserInsert.PlaceInsert [0].Place == place) {
-				price += AdviserInsert.PlaceInsert [0].cost;
+				cost += AdviserInsert.PlaceInsert [0].cost;
 			}
 		}
 		if (AdviserInsert.PlaceInsert [1].Mode == Mode || AdviserInsert.PlaceInsert [1].Mode == "All") {
 			if (AdviserInsert.PlaceInsert [1].Place == place) {
-				price += AdviserInsert.PlaceInsert [1].cost;
+				cost += AdviserInsert.PlaceInsert [1].cost;
 			}
 		} 
 		if (AdviserInsert.PlaceInsert [2].Mode == Mode || AdviserInsert.PlaceInsert [2].Mode == "All") {
 			if (AdviserInsert.PlaceInsert [2].Place == place) {
-				price += AdviserInsert.PlaceInsert [2].cost;
+				cost += AdviserInsert.PlaceInsert [2].cost;
 			}
 
 		} 
 		if (BUY) {
 			if (_Stage.price > 0) {
-				if (price < 80) {
-					if (price != 0) {
+				if (cost < 80) {
+					if (cost != 0) {
 						// The price is divided by 100 before multiplying, so the discount is whole
 						// hundredths. For example, 1000 at 30 gives 1000 - 10*30 = 700. Any price
 						// under 100 gets no discount.
-						lastprice = _Stage.price - ((_Stage.price / 100) * price);
+						lastprice = _Stage.price - ((_Stage.price / 100) * cost);
 					} else {
 						lastprice = _Stage.price;
 					}
@@ -662,9 +662,9 @@ public class ShopNew : MonoBehaviour {
 
 		} else {
 			if (_StartPrice > 0) {
-				if (price < 80) {
-					if (price != 0) {
-						lastprice = _StartPrice - ((_StartPrice / 100) * price);
+				if (cost < 80) {
+					if (cost != 0) {
+						lastprice = _StartPrice - ((_StartPrice / 100) * cost);
 					} else {
 						lastprice = _StartPrice;
 					}
@@ -708,29 +708,29 @@ public class ShopNew : MonoBehaviour {
 		return time;
 	}
 	BigInteger GetCash(){
-		BigInteger Bigspeed = new BigInteger (0);
+		BigInteger Bigcash = new BigInteger (0);
 		BigInteger montPlus = new BigInteger (0);
 
 		if (AdviserInsert.PlaceInsert [0].Mode == Mode || AdviserInsert.PlaceInsert [0].Mode == "All") {
 			if (AdviserInsert.PlaceInsert [0].Place == place || AdviserInsert.PlaceInsert [0].Place == 0) {
-				Bigspeed += AdviserInsert.PlaceInsert [0].cash;
+				Bigcash += AdviserInsert.PlaceInsert [0].cash;
 			}
 		} 
 		if (AdviserInsert.PlaceInsert [1].Mode == Mode || AdviserInsert.PlaceInsert [1].Mode == "All") {
 			if (AdviserInsert.PlaceInsert [1].Place == place || AdviserInsert.PlaceInsert [1].Place == 0) {
-				Bigspeed += AdviserInsert.PlaceInsert [1].cash;
+				Bigcash += AdviserInsert.PlaceInsert [1].cash;
 			}
 		} 
 		if (AdviserInsert.PlaceInsert [2].Mode == Mode || AdviserInsert.PlaceInsert [2].Mode == "All") {
 			if (AdviserInsert.PlaceInsert [2].Place == place || AdviserInsert.PlaceInsert [2].Place == 0) {
-				Bigspeed += AdviserInsert.PlaceInsert [2].cash;
+				Bigcash += AdviserInsert.PlaceInsert [2].cash;
 			}
 		} 
 		if (BUY && GetMonay != 0) {
-			if (Bigspeed != 0) {
+			if (Bigcash != 0) {
 				// Bonus cash is a percent of the payout in whole hundredths, so a GetMonay under
 				// 100 gives no bonus.
-				montPlus = (GetMonay / 100) * Bigspeed;
+				montPlus = (GetMonay / 100) * Bigcash;
 			}
 			print ("monayplus :" + montPlus);
 		}
@@ -767,21 +767,21 @@ public class ShopNew : MonoBehaviour {
 		return montPlus;
 	}
 	BigInteger GetBizbot(){
-		int speed = 0;
+		int bizbot = 0;
 		BigInteger montPlus = new BigInteger(0);
 		if (AdviserInsert.PlaceInsert [0].Mode == Mode || AdviserInsert.PlaceInsert [0].Mode == "All") {
 			if (AdviserInsert.PlaceInsert [0].Place == place || AdviserInsert.PlaceInsert [0].Place == 0) {
-				speed += AdviserInsert.PlaceInsert [0].Bizbot;
+				bizbot += AdviserInsert.PlaceInsert [0].Bizbot;
 			}
 		} 
 		if (AdviserInsert.PlaceInsert [1].Mode == Mode || AdviserInsert.PlaceInsert [1].Mode == "All") {
 			if (AdviserInsert.PlaceInsert [1].Place == place || AdviserInsert.PlaceInsert [1].Place == 0) {
-				speed += AdviserInsert.PlaceInsert [1].Bizbot;
+				bizbot += AdviserInsert.PlaceInsert [1].Bizbot;
 			}
 		} 
 		if (AdviserInsert.PlaceInsert [2].Mode == Mode || AdviserInsert.PlaceInsert [2].Mode == "All") {
 			if (AdviserInsert.PlaceInsert [2].Place == place || AdviserInsert.PlaceInsert [2].Place == 0) {
-				speed += AdviserInsert.PlaceInsert [2].Bizbot;
+				bizbot += AdviserInsert.PlaceInsert [2].Bizbot;
 			}
 		} 
 		if (BUY) {
@@ -790,7 +790,7 @@ public class ShopNew : MonoBehaviour {
 			if (_Stage.Money != 0) {
 				// Same base as SetLastMonay but without the global and place multipliers, taken as
 				// a whole-hundredths percent.
-				montPlus = ((_Stage.Money + (_Stage.Money * MainGame.bizbotupdate)+ lastmonay) / 100) * speed;
+				montPlus = ((_Stage.Money + (_Stage.Money * MainGame.bizbotupdate)+ lastmonay) / 100) * bizbot;
 			}
 			print ("BizbotPlus :" + montPlus);
 		}

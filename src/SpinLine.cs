@@ -38,11 +38,11 @@ public class SpinLine : MonoBehaviour {
 	public purchase purchaseCenter;
 
 	/// <summary>
-	/// The strip scrolls along local X from StartmoveY to EndmoveY, a travel of 7986 units per
+	/// The strip scrolls along local X from StartmoveX to EndmoveX, a travel of 7986 units per
 	/// spin.
 	/// </summary>
-	float StartmoveY = 518;
-	float EndmoveY = 8504;
+	float StartmoveX = 518;
+	float EndmoveX = 8504;
 
     void Start () {
         spinning = false;
@@ -71,7 +71,7 @@ public class SpinLine : MonoBehaviour {
 	/// Runs when ChoseSpine reports a result. It may fire before Start has cached references, so
 	/// each missing one is looked up again first.
 	/// </summary>
-	void callback(bool T){
+	void callback(bool show){
 
 		if (!spin) {
 			spin = transform.Find ("_Spine").gameObject;
@@ -98,7 +98,7 @@ public class SpinLine : MonoBehaviour {
 
 		// True pops the result window up, then slides the bottom buttons in; false hides both at
 		// once and parks the buttons off-screen at -550.
-		if (T) {
+		if (show) {
 			WindowsAdviser.transform.DOScale (0, 0);
 			WindowsAdviser.SetActive (true);
 			WindowsAdviser.transform.DOScale (0.5f, 0.5f).OnComplete (() => {
@@ -254,7 +254,7 @@ public class SpinLine : MonoBehaviour {
 
 		WindowsAdviser.SetActive (false);
 		ButtonDown.SetActive (false);
-		spin.transform.localPosition = new Vector3 (StartmoveY, 0, 0);
+		spin.transform.localPosition = new Vector3 (StartmoveX, 0, 0);
 
 		MainUI.CloseWindow ();
 	}
@@ -352,7 +352,7 @@ public class SpinLine : MonoBehaviour {
     IEnumerator SpinTheWheel(float time)
     {
 		spinning = true;
-		spin.transform.localPosition = new Vector3(StartmoveY, 0, 0);
+		spin.transform.localPosition = new Vector3(StartmoveX, 0, 0);
 
 		foreach(RandomSpine _i in randomspineStarter){
 			_i.Spine ();
@@ -367,7 +367,7 @@ public class SpinLine : MonoBehaviour {
        
 		spinning = true;
         float timer = 0;
-		float end = EndmoveY - StartmoveY;
+		float end = EndmoveX - StartmoveX;
         // A curve is picked at random each spin, so the stopping point changes from spin to spin.
         int animationCurveNumber = Random.Range(0, animationCurves.Count);
         float Last = 0;
@@ -379,8 +379,8 @@ public class SpinLine : MonoBehaviour {
         {
 			// The curve maps elapsed time in 0..1 onto the 7986-unit travel; at the halfway point,
 			// a curve worth 0.5 puts the strip at 518 + 3993.
-			float angle = end * animationCurves[animationCurveNumber].Evaluate(timer / time);
-			spin.transform.localPosition = new Vector3 (angle + StartmoveY, 0, 0);			
+			float offset = end * animationCurves[animationCurveNumber].Evaluate(timer / time);
+			spin.transform.localPosition = new Vector3 (offset + StartmoveX, 0, 0);			
 			if (!AudioSource.isPlaying) {
 
 
@@ -389,10 +389,10 @@ public class SpinLine : MonoBehaviour {
 				// in either direction, and only while the previous tick is not still playing.
 				if (spin.transform.localPosition.x - Last >= 110) {
 					AudioSource.Play ();
-					Last = angle + StartmoveY;
+					Last = offset + StartmoveX;
 				} else if (Last - spin.transform.localPosition.x >= 110) {
 					AudioSource.Play ();
-					Last = angle + StartmoveY;
+					Last = offset + StartmoveX;
 				}
 			}
             timer += Time.deltaTime;

@@ -154,9 +154,9 @@ public class UiEffect : MonoBehaviour
 
         
 
-        Vector3 Pre = target1.position - transform.position;
-        Vector3 Pre2 = target2.position - target1.position;
-        Vector3 Pre1 = target3.position - target2.position;
+        Vector3 vector1 = target1.position - transform.position;
+        Vector3 vector2 = target2.position - target1.position;
+        Vector3 vector3 = target3.position - target2.position;
         
 
         for (int i = 0; i < length; i++)
@@ -165,7 +165,7 @@ public class UiEffect : MonoBehaviour
 
             if (particles[i].remainingLifetime < particles[i].startLifetime / 6)
             {
-                particles[i].velocity = (time / particles[i].startLifetime) * Pre1;
+                particles[i].velocity = (time / particles[i].startLifetime) * vector3;
             }
             else if (particles[i].remainingLifetime < 3 * particles[i].startLifetime / 6)
             {
@@ -173,19 +173,19 @@ public class UiEffect : MonoBehaviour
                 // lifetime 6 and 2 s left, t = (2 - (2 - 1)) / 2 = 0.5.
                 float t = ((particles[i].startLifetime / 3) - ((particles[i].remainingLifetime) - particles[i].startLifetime / 6)) / (particles[i].startLifetime / 3);
                 
-                particles[i].velocity = (time / particles[i].startLifetime) * Bezier(Pre2, Pre1, t);
+                particles[i].velocity = (time / particles[i].startLifetime) * Bezier(vector2, vector3, t);
 
             }
             else if (particles[i].remainingLifetime < 5 * particles[i].startLifetime / 6)
             {
                 float t = ((particles[i].startLifetime / 3) - ((particles[i].remainingLifetime) - 3 * particles[i].startLifetime / 6)) / (particles[i].startLifetime / 3);
 
-                particles[i].velocity = (time / particles[i].startLifetime) * Bezier(Pre, Pre2, t);
+                particles[i].velocity = (time / particles[i].startLifetime) * Bezier(vector1, vector2, t);
             }
             else {
                 
 
-                particles[i].velocity = (time / particles[i].startLifetime) * Pre;
+                particles[i].velocity = (time / particles[i].startLifetime) * vector1;
             }
 
         }

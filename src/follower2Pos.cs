@@ -28,7 +28,7 @@ public class follower2Pos: MonoBehaviour {
 		ParticleSystem.Particle[] parts = new ParticleSystem.Particle[GetComponent<ParticleSystem>().particleCount + 5];
 		int particles = GetComponent<ParticleSystem>().GetParticles (parts);
 
-		Vector3 vecor1 = target1.position - transform.position;
+		Vector3 vector1 = target1.position - transform.position;
         Vector3 vector2 = target2.position - target1.position;
 
         for (int i = 0; i < particles; i++) {
@@ -43,9 +43,9 @@ public class follower2Pos: MonoBehaviour {
 				float t = ((parts [i].startLifetime / 2f) - (parts [i].remainingLifetime - parts [i].startLifetime / 4)) / (parts [i].startLifetime / 2);
 				// Between the two straight legs the velocity bends from the first leg's direction
 				// toward the second's.
-				parts [i].velocity = (time / parts [i].startLifetime) * Bezier (vecor1, vector2, t);
+				parts [i].velocity = (time / parts [i].startLifetime) * Bezier (vector1, vector2, t);
 			} else {
-                parts [i].velocity = (time / parts [i].startLifetime) * vecor1;
+                parts [i].velocity = (time / parts [i].startLifetime) * vector1;
 			}
 		}
 
