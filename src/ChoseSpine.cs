@@ -22,7 +22,7 @@ public class ChoseSpine : MonoBehaviour
     private bool click = false;
     public delegate void ChoseSpin(bool t);
     private int NumberAdviser;
-    public ChoseSpine.ChoseSpin choseSpin;
+    public ChoseSpin choseSpin;
 
     private Sequence mySequence;
     

@@ -1,9 +1,6 @@
 using UnityEngine;
 
 public class MainMeno : MonoBehaviour {
-	public MainMeno() {
-
-	}
 	/// <summary>
 	/// Closing and opening always switch Adviser.AdviserOpen and the camera windows together.
 	/// </summary>
