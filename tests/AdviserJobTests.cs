@@ -15,7 +15,7 @@ public class AdviserJobTests
 	}
 
 	[Fact]
-	public void Job14_TheAdviserShopShowsTheChosenAdviserAndBuyingAddsOrLevelsItInTheInventory()
+	public void TheAdviserShopShowsTheChosenAdviserAndBuyingAddsOrLevelsItInTheInventory()
 	{
 		Play.Load();
 		Play.Do("click UI/Advisers/Place1");
@@ -38,7 +38,7 @@ public class AdviserJobTests
 	}
 
 	[Fact]
-	public void Job12_AnAdviserInASlotChangesThePlotsOfItsAreaOnly()
+	public void AnAdviserInASlotChangesThePlotsOfItsAreaOnly()
 	{
 		Play.Load();
 		Play.Do("click UI/Plots/Plot3/Buy");

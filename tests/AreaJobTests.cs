@@ -6,7 +6,7 @@ public class AreaJobTests
 	static BigInteger PerSecond(int slot) { return new BigInteger(MainGame.MonaySecond[slot]); }
 
 	[Fact]
-	public void Job7_TapsFillAPotOfAllTheAreasSlotsWithTheirAdviserBonusThatIsPaidEachSecond()
+	public void TapsFillAPotOfAllTheAreasSlotsWithTheirAdviserBonusThatIsPaidEachSecond()
 	{
 		Play.Load();
 		AdviserInsert.PlaceInsert[0].Place = 1;
@@ -35,7 +35,7 @@ public class AreaJobTests
 	}
 
 	[Fact]
-	public void Job8_TheCameraMovesBetweenAreasByButtonsAndSwipesAndTheLastStopNeedsArea4()
+	public void TheCameraMovesBetweenAreasByButtonsAndSwipesAndTheLastStopNeedsArea4()
 	{
 		Play.Load();
 		Play.Do("click UI/Right");
@@ -78,7 +78,7 @@ public class AreaJobTests
 	}
 
 	[Fact]
-	public void Job9_BuyingAnAreaOpensItsPlotsAndLiftsTheNextAreasOverlay()
+	public void BuyingAnAreaOpensItsPlotsAndLiftsTheNextAreasOverlay()
 	{
 		Play.Load();
 		Assert.True(Play.Find("UI/BuyArea3/Abr").activeSelf);

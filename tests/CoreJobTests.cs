@@ -6,7 +6,7 @@ public class CoreJobTests
 	static readonly BigInteger StartMoney = new BigInteger("100000000000000000");
 
 	[Fact]
-	public void Job1_TheHudShowsMoneyIncomeBonusAndGemsFromTheStart()
+	public void TheHudShowsMoneyIncomeBonusAndGemsFromTheStart()
 	{
 		Play.Load();
 		Assert.Equal("$100.0aa", Play.Text("UI/Money"));
@@ -27,7 +27,7 @@ public class CoreJobTests
 	}
 
 	[Fact]
-	public void Job2_ABoughtPlotPaysEachCycleAndASubSecondCyclePaysThroughTheTick()
+	public void ABoughtPlotPaysEachCycleAndASubSecondCyclePaysThroughTheTick()
 	{
 		Play.Load();
 		ShopNew plot = Play.Get<ShopNew>("UI/Plots/Plot1");

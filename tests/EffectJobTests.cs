@@ -4,7 +4,7 @@ using Xunit;
 public class EffectJobTests
 {
 	[Fact]
-	public void Job17_EffectsPlayWhileNamedAndTheSceneEffectsKeepTheirPlaces()
+	public void EffectsPlayWhileNamedAndTheSceneEffectsKeepTheirPlaces()
 	{
 		Play.Load();
 		Play.Do("click UI/Plots/Plot1/Buy");

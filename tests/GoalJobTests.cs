@@ -7,7 +7,7 @@ public class GoalJobTests
 	const string Offers = "UI/Bizbot/Bizbot/";
 
 	[Fact]
-	public void Job15_AchievementsCountPlotsLevelsTapsAndMoneyAndPayGemsForAMetGoal()
+	public void AchievementsCountPlotsLevelsTapsAndMoneyAndPayGemsForAMetGoal()
 	{
 		Play.Load();
 		Play.Do("click UI/Plots/Plot1/Buy");
@@ -63,7 +63,7 @@ public class GoalJobTests
 	}
 
 	[Fact]
-	public void Job16_BizbotOffersRaiseThePayoutsGloballyByAreaAndByItem()
+	public void BizbotOffersRaiseThePayoutsGloballyByAreaAndByItem()
 	{
 		Play.Load();
 		ShopNew plot1 = Play.Get<ShopNew>("UI/Plots/Plot1");

@@ -5,7 +5,7 @@ public class InventoryJobTests
 	const string Slots = "UI/Inventory/Slots/";
 
 	[Fact]
-	public void Job18_ListedItemsStandInTheirSlotsRandomAddsMoreAndASlotClickCarriesItsItem()
+	public void ListedItemsStandInTheirSlotsRandomAddsMoreAndASlotClickCarriesItsItem()
 	{
 		Play.Load(11);
 		InvEquipment equipment = Play.Get<InvEquipment>("UI/Inventory/Equipment");

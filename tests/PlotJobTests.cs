@@ -17,7 +17,7 @@ public class PlotJobTests
 	}
 
 	[Fact]
-	public void Job3_TappingABuildingSelectsItAndTappingTheGroundLetsItGo()
+	public void TappingABuildingSelectsItAndTappingTheGroundLetsItGo()
 	{
 		ShopNew plot = BuyAndSelectPlot1();
 		Assert.Same(plot, SelectBase._base);
@@ -35,7 +35,7 @@ public class PlotJobTests
 	}
 
 	[Fact]
-	public void Job4_ClickingOrHoldingTheUpgradeButtonUpgradesForTheShownPrice()
+	public void ClickingOrHoldingTheUpgradeButtonUpgradesForTheShownPrice()
 	{
 		ShopNew plot = BuyAndSelectPlot1();
 		BigInteger money = MainGame.Monay;
@@ -57,7 +57,7 @@ public class PlotJobTests
 	}
 
 	[Fact]
-	public void Job5_AShortMilestoneUpgradeOffersGemsAndSendsToThePurchaseWindowWhenGemsAreShort()
+	public void AShortMilestoneUpgradeOffersGemsAndSendsToThePurchaseWindowWhenGemsAreShort()
 	{
 		ShopNew plot = BuyAndSelectPlot1();
 		for (int i = 1; i < 24; i++) Play.Do("click " + UpgradeButton);

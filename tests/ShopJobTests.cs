@@ -6,7 +6,7 @@ public class ShopJobTests
 	const string Info = "UI/Shop/Main/UIBase";
 
 	[Fact]
-	public void Job6_TheFirstPlotComponentBuysPaysUpgradesTogglesItsInfoAndTestReleasesItsShake()
+	public void TheFirstPlotComponentBuysPaysUpgradesTogglesItsInfoAndTestReleasesItsShake()
 	{
 		Play.Load();
 		Shop shop = Play.Get<Shop>("UI/Shop");

@@ -6,7 +6,7 @@ public class ShopWindowJobTests
 	const string Item = "UI/Purchase/Item/";
 
 	[Fact]
-	public void Job10_ThePurchaseCentreSellsGemsMoneyTapsAndTurnsGemsToCash()
+	public void ThePurchaseCentreSellsGemsMoneyTapsAndTurnsGemsToCash()
 	{
 		Play.Load();
 		Play.Do("click UI/Plots/Plot4/Buy");
@@ -58,7 +58,7 @@ public class ShopWindowJobTests
 	}
 
 	[Fact]
-	public void Job11_TheBoosterDoublesTheIncomeAndKeepsTheMenuShrunkWhileOpen()
+	public void TheBoosterDoublesTheIncomeAndKeepsTheMenuShrunkWhileOpen()
 	{
 		Play.Load();
 		Play.Do("click UI/Plots/Plot1/Buy");

@@ -17,7 +17,7 @@ public class WheelJobTests
 	static AdviserItem Won() { return Play.Get<AdviserItem>(Owned); }
 
 	[Fact]
-	public void Job13_APaidSpinPicksAnAdviserThatJoinsTheInventoryAndRespinsRepeatIt()
+	public void APaidSpinPicksAnAdviserThatJoinsTheInventoryAndRespinsRepeatIt()
 	{
 		OpenWheel(7);
 		BigInteger money = MainGame.Monay;
