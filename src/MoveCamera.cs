@@ -6,8 +6,8 @@ using DG.Tweening;
 /// </summary>
 public class MoveCamera : MonoBehaviour {
 	// Transform
-	private Shop[] 	GBase;
-	private ShopNew[] 	GBaseNew;
+	private Shop[] 	Shops;
+	private ShopNew[] 	ShopsNew;
 	// Gesture
 	public static string 	CamPos = "Pos1";
 	public static int		Place  = 1;
@@ -20,8 +20,8 @@ public class MoveCamera : MonoBehaviour {
 
 
 	void Start () {
-		GBase				= FindObjectsOfType<Shop> ();
-		GBaseNew			= FindObjectsOfType<ShopNew> ();
+		Shops				= FindObjectsOfType<Shop> ();
+		ShopsNew			= FindObjectsOfType<ShopNew> ();
 	}
 
 
@@ -62,12 +62,12 @@ public class MoveCamera : MonoBehaviour {
 		GameObject MainPoint 		= gesture.StartSelection;
 		// A Shop reacts only when the tap started on its GBase. A ShopNew receives NotTap
 		// otherwise.
-		foreach(Shop Zone in GBase) {
+		foreach(Shop Zone in Shops) {
 			if(MainPoint == Zone.GBase) {
 				Zone.OnTap(gesture);
 			}
 		}
-		foreach(ShopNew Zone in GBaseNew) {
+		foreach(ShopNew Zone in ShopsNew) {
 			if(MainPoint == Zone.GBase) {
 				Zone.OnTap(gesture);
 			}else{
@@ -82,11 +82,11 @@ public class MoveCamera : MonoBehaviour {
 		Debug.Log(gesture.DeltaMove);
 		//----
 		GameObject MainPoint 		= gesture.StartSelection;
-		foreach(Shop Zone in GBase) {
+		foreach(Shop Zone in Shops) {
 			if(MainPoint == Zone.GBase) {
 			}
 		}
-		foreach(ShopNew Zone in GBaseNew) {
+		foreach(ShopNew Zone in ShopsNew) {
 			if(MainPoint == Zone.GBase) {
 			}
 		}
@@ -250,18 +250,18 @@ public class MoveCamera : MonoBehaviour {
 		}
 		//============================
 		GameObject MainPoint 		= gesture.StartSelection;
-		foreach(Shop Zone in GBase) {
+		foreach(Shop Zone in Shops) {
 			if(MainPoint == Zone.GBase) {
 			}
 		}
-		foreach(ShopNew Zone in GBaseNew) {
+		foreach(ShopNew Zone in ShopsNew) {
 			if(MainPoint == Zone.GBase) {
 			}
 		}
 		//============================
 		MainGame.EffectUi = string.Empty;
 		// Every ShopNew the swipe did not start on receives NotSwipe.
-		foreach(ShopNew Zone in GBaseNew) {
+		foreach(ShopNew Zone in ShopsNew) {
 			if(MainPoint != Zone.GBase) {
 				Zone.NotSwipe(gesture);
 			}

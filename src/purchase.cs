@@ -95,9 +95,9 @@ public class purchase : MonoBehaviour {
 
         // This is an int product, so it can overflow for large counts or prices before the
         // BigInteger conversion. With zero, no gems are used and no cash is added.
-        int d = _I * MainGame.PriceGem;
+        int cash = _I * MainGame.PriceGem;
         MainGame.UseGem(_I);
-        MainGame.ReciveMonay(d);
+        MainGame.ReciveMonay(cash);
         
     }
 }
