@@ -28,12 +28,6 @@ public class windowsAdviserInfo : MonoBehaviour {
         Duplicate = transform.Find("Duplicate").gameObject;
         Level = transform.Find("InfoAdviser/LoadLevel/Label").GetComponent<UILabel>();
 
-        // The first OnEnable has subscribed these handlers already, so they are taken off first
-        // and each stays subscribed once, as OnDisable takes off one.
-        adviser.AdviserUpgrade -= new Adviser.Upgrade(Windows);
-        adviser.AdviserLast -= new Adviser.Last(Last);
-        adviser.AdviserUpgrade += new Adviser.Upgrade(Windows);
-        adviser.AdviserLast += new Adviser.Last(Last);
         
     }
 
