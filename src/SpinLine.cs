@@ -365,7 +365,6 @@ public class SpinLine : MonoBehaviour {
 
 		yield return new WaitForSeconds (1);
        
-		spinning = true;
         float timer = 0;
 		float end = EndmoveX - StartmoveX;
         // A curve is picked at random each spin, so the stopping point changes from spin to spin.
